@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Not Used
+/// </summary>
+public class LightsScript : MonoBehaviour
+{
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Placeholder type for the pause panel.
+/// </summary>
+public class PausePanel : MonoBehaviour {
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Not Used
+/// </summary>
+public class PoliceCar : MonoBehaviour
+{
+}
