@@ -17,7 +17,9 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
         cyrerex,
         pelrelia,
         y8,
-        tallaLor
+        tallaLor,
+        myPlayYard,
+        kibaGames
     }
 
     public string moreGamesUrl;
@@ -39,7 +41,9 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 		"http://www.portal6.example/",
 		"http://portal7.example/",
 		"http://www.portal8.example/",
-		"http://www.portal9.example/"
+		"http://www.portal9.example/",
+		string.Empty,
+		string.Empty
 	};
     /// <summary>
     /// An empty entry means no logo; CobrandButton prefixes non-empty names with "logo_".
@@ -55,7 +59,9 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 		"CYREREX",
 		"PELRELIA",
 		"Y8",
-        "TallaLor"
+        "TallaLor",
+		string.Empty,
+		string.Empty
 	};
     public static string[] cobrandName = new string[]
 	{
@@ -68,7 +74,9 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 		"CYREREX",
 		"PELRELIA",
 		"Y8",
-        "TALLALOR"
+        "TALLALOR",
+		"MYPLAYYARD",
+		"KIBAGAMES"
 	};
 
     private void Start()

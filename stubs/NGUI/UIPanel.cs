@@ -1,0 +1,90 @@
+// Stand-in for NGUI's UIPanel, UIRoot and UIScrollView.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+    // The visible area in the panel's space (lower-left corner and size); with a zero size it is the
+    // whole screen in UI units, centred on the panel.
+    public Rect clipRegion;
+    [SerializeField] float mAlpha = 1f;
+
+    public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
+
+    internal void GetArea(out Vector2 min, out Vector2 max)
+    {
+        min = new Vector2(clipRegion.x, clipRegion.y);
+        max = new Vector2(clipRegion.xMax, clipRegion.yMax);
+        if (clipRegion.width > 0f && clipRegion.height > 0f) return;
+        UIRoot root = NGUITools.FindInParents<UIRoot>(gameObject);
+        float h = root != null ? root.activeHeight : Screen.height;
+        max = new Vector2(h * Screen.width / Screen.height / 2f, h / 2f);
+        min = -max;
+    }
+
+    // Moves target so that its widgets lie inside the panel's area, or cover it when they are larger.
+    // Not immediate: a SpringPosition on the target takes it there. Returns whether it had to move.
+    public bool ConstrainTargetToBounds(Transform target, bool immediate)
+    {
+        Vector2 min, max;
+        GetArea(out min, out max);
+        Bounds b = NGUIMath.CalculateRelativeWidgetBounds(transform, target, false);
+        Vector3 shift = new Vector3(Fit(b.min.x, b.max.x, min.x, max.x), Fit(b.min.y, b.max.y, min.y, max.y), 0f);
+        if (shift.x == 0f && shift.y == 0f) return false;
+        Vector3 pos = target.localPosition;
+        if (target.parent != null)
+            pos += target.parent.InverseTransformPoint(transform.TransformPoint(shift)) - target.parent.InverseTransformPoint(transform.position);
+        else
+            pos += transform.TransformPoint(shift) - transform.position;
+        if (immediate) { target.localPosition = pos; return true; }
+        SpringPosition sp = target.GetComponent<SpringPosition>();
+        if (sp == null) sp = target.gameObject.AddComponent<SpringPosition>();
+        sp.target = pos;
+        sp.enabled = true;
+        return true;
+    }
+
+    static float Fit(float lo, float hi, float areaLo, float areaHi)
+    {
+        bool larger = hi - lo > areaHi - areaLo;
+        if (larger ? lo > areaLo : lo < areaLo) return areaLo - lo;
+        if (larger ? hi < areaHi : hi > areaHi) return areaHi - hi;
+        return 0f;
+    }
+}
+
+public class UIRoot : MonoBehaviour
+{
+    public int activeHeight = 720;   // height of the screen in UI units
+}
+
+// Scrolls its content (its children) inside its panel (on its object or above it).
+public class UIScrollView : MonoBehaviour
+{
+    public float scrollWheelFactor = 50f;   // UI units per unit of Scroll
+    public UIProgressBar verticalScrollBar;
+
+    // A positive delta shows what lies above: the content moves down, kept within the panel.
+    public void Scroll(float delta)
+    {
+        UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
+        foreach (Transform child in transform)
+        {
+            child.localPosition = child.localPosition - new Vector3(0f, delta * scrollWheelFactor, 0f);
+            if (panel != null) panel.ConstrainTargetToBounds(child, true);
+        }
+        UpdateScrollbars(true);
+    }
+
+    // Sets the vertical scroll bar from where the content is: 0 with its top at the top of the
+    // panel, 1 with its bottom at the bottom. The bounds are always measured afresh.
+    public void UpdateScrollbars(bool recalculateBounds)
+    {
+        UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
+        if (verticalScrollBar == null || panel == null) return;
+        Vector2 min, max;
+        panel.GetArea(out min, out max);
+        Bounds b = NGUIMath.CalculateRelativeWidgetBounds(panel.transform, transform, false);
+        float extra = b.size.y - (max.y - min.y);
+        verticalScrollBar.value = extra > 0f ? Mathf.Clamp01((b.max.y - max.y) / extra) : 0f;
+    }
+}

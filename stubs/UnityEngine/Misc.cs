@@ -1,0 +1,91 @@
+// Stand-in for the Unity engine's Application, Random, immediate-mode GUI, Animator, AudioListener and AnimationCurve.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        static string platform = "mobile";
+        public static bool isPlaying { get { return true; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isMobilePlatform { get { return platform == "mobile"; } }
+        public static bool isWebPlayer { get { return platform == "web"; } }
+        public static string loadedLevelName { get { return Engine.loadedLevel; } }
+
+        // "mobile", "web" or "desktop".
+        public static void SetPlatform(string name) { platform = name; }
+        public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
+        public static void ExternalEval(string script) { Console.WriteLine("ExternalEval: " + script); }
+        public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadLevelAsync(name); }
+    }
+
+    // Seeded the same every run, so runs repeat.
+    public static class Random
+    {
+        static System.Random rng = new System.Random(12345);
+        public static float value { get { return (float)rng.NextDouble(); } }
+        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+        public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+    }
+
+    public static class GUI
+    {
+        internal static string clicked;
+        // The next OnGUI pass answers true for the button with this label, once.
+        public static void Click(string label) { clicked = label; }
+        public static bool Button(Rect position, string text)
+        {
+            if (clicked != text) return false;
+            clicked = null;
+            return true;
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        public void SetBool(string name, bool value) { bools[name] = value; }
+        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
+    }
+
+    public class AudioListener : Behaviour { }
+
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time, value, inTangent, outTangent;
+        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
+        public Keyframe(float time, float value, float inTangent, float outTangent)
+        {
+            this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
+        }
+    }
+
+    // Keys joined by cubic Hermite pieces using their tangents; clamped outside the first and last key.
+    [Serializable]
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
+
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
+        }
+
+        public float Evaluate(float time)
+        {
+            if (keys.Length == 0) return 0f;
+            if (time <= keys[0].time) return keys[0].value;
+            if (time >= keys[keys.Length - 1].time) return keys[keys.Length - 1].value;
+            int i = 1;
+            while (keys[i].time < time) i++;
+            Keyframe a = keys[i - 1], b = keys[i];
+            float dt = b.time - a.time, s = (time - a.time) / dt, s2 = s * s, s3 = s2 * s;
+            return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * dt * a.outTangent
+                + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * dt * b.inTangent;
+        }
+    }
+}

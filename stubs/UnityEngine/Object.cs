@@ -1,0 +1,80 @@
+// Stand-in for the Unity engine's Object: the base of everything the engine owns (null once destroyed, Destroy, Instantiate, finding).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSave = 52, HideAndDontSave = 61 }
+
+    public class Object
+    {
+        static int nextId;
+        internal int id = ++nextId;
+        internal bool destroyed;
+        string objName = "";
+        public HideFlags hideFlags;
+
+        public virtual string name { get { return objName; } set { objName = value; } }
+
+        public int GetInstanceID() { return id; }
+
+        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            return an || bn ? an && bn : ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+        public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
+        public override int GetHashCode() { return id; }
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+        // Destroy waits for the end of the frame (or t seconds more).
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.QueueDestroy(obj, t); }
+        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
+            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+        }
+
+        // Components on objects active in the hierarchy, in creation order.
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static Object FindObjectOfType(Type type)
+        {
+            Object[] all = FindObjectsOfType(type);
+            return all.Length > 0 ? all[0] : null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = new List<Object>();
+            if (typeof(GameObject).IsAssignableFrom(type))
+            {
+                foreach (GameObject go in Engine.AllObjects()) if (go.activeInHierarchy) found.Add(go);
+            }
+            else
+            {
+                foreach (Component c in Engine.AllComponents()) if (type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) found.Add(c);
+            }
+            return found.ToArray();
+        }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null, null); }
+        public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate(original, position, rotation); }
+
+        // Copy for plain engine objects (materials, meshes...): a shallow copy with its own identity.
+        internal virtual Object CloneObject()
+        {
+            Object copy = (Object)MemberwiseClone();
+            copy.id = ++nextId;
+            copy.destroyed = false;
+            return copy;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for the Unity engine's Time: game time advanced by the frame loop (Engine.Step).
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static float scale = 1f;
+        internal static float unscaledDelta;
+        public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get { return unscaledDelta; } }
+        public static float realtimeSinceStartup { get; internal set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static int frameCount { get { return Engine.FrameCount; } }
+        public static float timeScale
+        {
+            get { return scale; }
+            set { scale = value < 0f ? 0f : value; }
+        }
+    }
+}
