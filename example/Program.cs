@@ -190,7 +190,8 @@ public static class Program
             Console.WriteLine("  " + c.GetType().Name);
             Type type = c.GetType();
             foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-                Console.WriteLine("    " + f.Name + " = " + text(f.GetValue(c)));
+                if (f.DeclaringType.Namespace != "UnityEngine")
+                    Console.WriteLine("    " + f.Name + " = " + text(f.GetValue(c)));
             foreach (PropertyInfo p in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
                 if (p.GetIndexParameters().Length == 0 && p.CanRead && p.DeclaringType.Namespace != "UnityEngine")
                 {

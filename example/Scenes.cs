@@ -74,7 +74,9 @@ public static class Scenes
         CursorScript cursor = component<CursorScript>(node("CursorScript", null));
         cursor.PointerCursor = new Texture2D(32, 32);
         cursor.HoverCursor = new Texture2D(32, 32);
-        component<AudioController>(node("AudioController", null));
+        GameObject audio = node("AudioController", null);
+        audio.AddComponent<AudioController>();
+        UnityEngine.Object.DontDestroyOnLoad(audio);
         component<AdMobCustomManager>(node("AdMobCustomManager", null));
         component<RevMobCustomManager>(node("RevMobCustomManager", null));
         component<CustomNotificationManager>(node("CustomNotificationManager", null));
@@ -193,7 +195,10 @@ public static class Scenes
         levelButtonScript.label = label(levelButton, "Number", "1").GetComponent<UILabel>();
         levelButtonScript.stars = new GameObject[3];
         for (int i = 0; i < 3; i++)
+        {
             levelButtonScript.stars[i] = sprite(levelButton, "Star" + i, "star");
+            levelButtonScript.stars[i].SetActive(false);
+        }
         GameObject table = node("Levels", levelSelect);
         CustomTable customTable = component<CustomTable>(table);
         customTable.columns = 4;
@@ -507,6 +512,7 @@ public static class Scenes
         manager.autoCam.target = car.transform;
         GameObject lockCamera = node("LockCamera", rig);
         lockCamera.transform.localPosition = new Vector3(0, 8, -14);
+        lockCamera.tag = "MainCamera";
         manager.currentCamera = component<Camera>(lockCamera);
         manager.lockCamera = lockCamera.transform;
         component<LayerCulling>(lockCamera).layer1Distance = 200;

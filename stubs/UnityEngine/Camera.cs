@@ -6,7 +6,6 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public int cullingMask = -1;
         public float[] layerCullDistances = new float[32];
-        public Rect rect = new Rect(0, 0, 1, 1); // viewport, a part of the screen
 
         // The first enabled camera tagged MainCamera on an active object.
         public static Camera main
@@ -16,13 +15,13 @@ namespace UnityEngine
                 foreach (Component c in Engine.AllComponents())
                 {
                     var cam = c as Camera;
-                    if (cam != null && cam.enabled && cam.gameObject.activeInHierarchy && cam.tag == "MainCamera") return cam;
+                    if (cam != null && cam.enabled && cam.gameObject.activeInHierarchy && cam.gameObject.tag == "MainCamera") return cam;
                 }
                 return null;
             }
         }
 
-        public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
+        public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
         public int pixelWidth { get { return (int)pixelRect.width; } }
         public int pixelHeight { get { return (int)pixelRect.height; } }
 

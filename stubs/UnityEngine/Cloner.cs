@@ -20,7 +20,7 @@ namespace UnityEngine
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
         static readonly Assembly engineAssembly = typeof(Object).Assembly;
 
-        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Instantiate(Object original)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
@@ -41,8 +41,8 @@ namespace UnityEngine
             }
             finally { Engine.suspend--; }
             root.name = source.name + "(Clone)";
-            root.transform.position = position ?? source.transform.position;
-            root.transform.rotation = rotation ?? source.transform.rotation;
+            root.transform.position = source.transform.position;
+            root.transform.rotation = source.transform.rotation;
             Engine.WakeTree(root);
             return (Object)map[original];
         }

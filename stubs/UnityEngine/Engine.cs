@@ -12,7 +12,6 @@ namespace UnityEngine
         class PendingDestroy { public Object obj; public double time; }
 
         static readonly List<GameObject> roots = new List<GameObject>();
-        static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> components = new List<Component>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -21,19 +20,22 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string sceneToLoad;
         static AsyncOperation sceneOp;
-        static double gameTime, fixedTime, realTime;
+        static double gameTime, fixedTime;
         static int frame;
         internal static int suspend; // > 0 while a scene is built or a copy is made: no waking yet
-        internal static string loadedLevel = "";
 
         public static int FrameCount { get { return frame; } }
 
         // ---- registry ----
-        internal static void Register(GameObject go) { objects.Add(go); roots.Add(go); }
+        internal static void Register(GameObject go) { roots.Add(go); }
         internal static void Register(Component c) { components.Add(c); }
-        internal static void AddRoot(GameObject go) { if (!go.destroyed) roots.Add(go); }
+        internal static void AddRoot(GameObject go) // kept in creation order
+        {
+            if (go.destroyed) return;
+            int i = roots.FindIndex(r => r.id > go.id);
+            roots.Insert(i < 0 ? roots.Count : i, go);
+        }
         internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
-        internal static GameObject[] AllObjects() { return objects.ToArray(); }
         internal static Component[] AllComponents() { return components.ToArray(); }
         public static List<GameObject> Roots() { return new List<GameObject>(roots); }
 
@@ -125,12 +127,10 @@ namespace UnityEngine
         static void SleepTree(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
-                if (c.enabledCalled && !c.destroyed)
-                {
-                    c.enabledCalled = false;
-                    Call(c, "OnDisable");
-                    StopCoroutines(c, r => true);
-                }
+            {
+                StopCoroutines(c, r => true); // an inactive object runs no coroutines
+                if (c.enabledCalled && !c.destroyed) { c.enabledCalled = false; Call(c, "OnDisable"); }
+            }
             foreach (Transform child in go.transform.children.ToArray()) SleepTree(child.gameObject);
         }
         internal static void ActivationChanged(GameObject go, bool was)
@@ -168,7 +168,6 @@ namespace UnityEngine
                 foreach (GameObject g in all)
                 {
                     g.destroyed = true;
-                    objects.Remove(g);
                     roots.Remove(g);
                     foreach (Component c in g.components) Forget(c);
                 }
@@ -251,11 +250,7 @@ namespace UnityEngine
         }
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
-            invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(i => i.owner == owner && i.method == method);
+            invokes.RemoveAll(i => i.owner == owner && i.method == method);
         }
 
         // ---- the frame ----
@@ -265,9 +260,7 @@ namespace UnityEngine
             frame++;
             float dt = Time.scale / 60f;
             gameTime += dt;
-            realTime += 1.0 / 60.0;
             Time.time = (float)gameTime;
-            Time.realtimeSinceStartup = (float)realTime;
             Time.unscaledDelta = 1f / 60f;
 
             for (bool any = true; any;)
@@ -349,8 +342,7 @@ namespace UnityEngine
         {
             Action build;
             if (!scenes.TryGetValue(name, out build)) { UnknownScene(name); return; }
-            foreach (GameObject root in roots.ToArray()) if (!root.keepOnLoad) DestroyNow(root);
-            loadedLevel = name;
+            foreach (GameObject root in roots.ToArray()) if (!root.keepOnLoad && (root.hideFlags & HideFlags.DontSave) == 0) DestroyNow(root);
             suspend++;
             try { build(); }
             finally { suspend--; }

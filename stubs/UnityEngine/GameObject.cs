@@ -13,16 +13,15 @@ namespace UnityEngine
         internal bool keepOnLoad;
         Transform tr;
         public int layer;
-        public string tag = "Untagged";
+        public string tag = "Untagged"; // Camera.main is the camera tagged "MainCamera"
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             tr = new Transform();
             tr.Attach(this);
             Engine.Register(this);
-            foreach (Type t in components) AddComponent(t);
         }
 
         public Transform transform { get { return tr; } }
@@ -42,12 +41,11 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        Component AddComponent(Type type)
         {
             if (type == typeof(Transform)) return tr;
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type need in new[] { req.m_Type0, req.m_Type1 })
-                    if (need != null && GetComponent(need) == null) AddComponent(need);
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             Engine.Wake(c);
@@ -55,96 +53,58 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(Type type)
+        internal Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components) if (c.GetType().Name == type) return c;
-            return null;
-        }
-        public T[] GetComponents<T>() { return Cast<T>(GetComponents(typeof(T))); }
-        public Component[] GetComponents(Type type) { return components.FindAll(type.IsInstanceOfType).ToArray(); }
+        public T[] GetComponents<T>() { return Cast<T>(components.FindAll(c => c is T)); }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
+            T[] all = GetComponentsInChildren<T>(false);
             return all.Length > 0 ? all[0] : default(T);
         }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            Component[] all = GetComponentsInChildren(type, includeInactive);
-            return all.Length > 0 ? all[0] : null;
-        }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Cast<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var found = new List<Component>();
-            Collect(this, type, includeInactive, found);
-            return found.ToArray();
+            Collect<T>(this, includeInactive, found);
+            return Cast<T>(found);
         }
-        static void Collect(GameObject go, Type type, bool includeInactive, List<Component> found)
+        static void Collect<T>(GameObject go, bool includeInactive, List<Component> found)
         {
             if (!includeInactive && !go.activeInHierarchy) return;
-            foreach (Component c in go.components) if (type.IsInstanceOfType(c)) found.Add(c);
-            foreach (Transform child in go.tr.children.ToArray()) Collect(child.gameObject, type, includeInactive, found);
+            found.AddRange(go.components.FindAll(c => c is T));
+            foreach (Transform child in go.tr.children.ToArray()) Collect<T>(child.gameObject, includeInactive, found);
         }
 
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component GetComponentInParent(Type type)
+        // The nearest on this object or a parent, active objects only.
+        public T GetComponentInParent<T>()
         {
             for (Transform t = tr; t != null; t = t.parent)
             {
                 if (!t.gameObject.activeInHierarchy) continue;
-                Component c = t.gameObject.GetComponent(type);
-                if (c != null) return c;
+                Component c = t.gameObject.GetComponent(typeof(T));
+                if (c != null) return (T)(object)c;
             }
-            return null;
-        }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var found = new List<Component>();
-            for (Transform t = tr; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(typeof(T)));
-            return Cast<T>(found.ToArray());
+            return default(T);
         }
 
-        static T[] Cast<T>(Component[] all) { return Array.ConvertAll(all, c => (T)(object)c); }
+        static T[] Cast<T>(List<Component> all) { return all.ConvertAll(c => (T)(object)c).ToArray(); }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        // Calls the method on every component of the object, enabled or not.
+        // Calls the method on every component of the object, enabled or not; an inactive object gets no messages.
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
             object[] args = value == null ? new object[0] : new[] { value };
-            foreach (Component c in components.ToArray())
-                if (!c.destroyed && Engine.SendMessageTo(c, methodName, args)) received = true;
+            if (activeInHierarchy)
+                foreach (Component c in components.ToArray())
+                    if (!c.destroyed && Engine.SendMessageTo(c, methodName, args)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public bool CompareTag(string t) { return tag == t; }
-
-        public static GameObject Find(string name)
-        {
-            if (name.StartsWith("/")) { GameObject go = Engine.Find(name); return go != null && go.activeInHierarchy ? go : null; }
-            foreach (GameObject go in Engine.AllObjects())
-                if (go.activeInHierarchy && (go.name == name || (name.Contains("/") && go.tr.Find(name) != null)))
-                    return go.name == name ? go : go.tr.Find(name).gameObject;
-            return null;
-        }
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.AllObjects()) if (go.activeInHierarchy && go.tag == tag) return go;
-            return null;
         }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         public static Vector3 acceleration { get; set; }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key.ToString().ToLowerInvariant()); }
-        public static bool GetKey(string name) { return keys.Contains(name.ToLowerInvariant()); }
 
         public static void SetAxis(string name, float value) { axes[name] = Mathf.Clamp(value, -1f, 1f); }
         public static void SetKey(string name, bool down)
@@ -27,11 +26,9 @@ namespace UnityEngine
     public static class Cursor
     {
         public static Texture2D current { get; private set; }
-        public static Vector2 hotspot { get; private set; }
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
         {
             current = texture;
-            Cursor.hotspot = hotspot;
         }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return platform == "mobile"; } }
         public static bool isWebPlayer { get { return platform == "web"; } }
-        public static string loadedLevelName { get { return Engine.loadedLevel; } }
 
         // "mobile", "web" or "desktop".
         public static void SetPlatform(string name) { platform = name; }

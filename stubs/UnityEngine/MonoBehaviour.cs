@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's MonoBehaviour: script components with coroutines and delayed calls.
+// Stand-in for the Unity engine's MonoBehaviour (script components with coroutines and delayed calls), ScriptableObject,
+// and what a coroutine can wait for (WaitForSeconds, another Coroutine, a scene load's AsyncOperation).
 using System.Collections;
 
 namespace UnityEngine
@@ -7,14 +8,11 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, r => r.root == routine); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, r => r == routine); }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, r => true); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -32,8 +30,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
@@ -49,7 +45,5 @@ namespace UnityEngine
     {
         internal bool finished;
         public bool isDone { get { return finished; } }
-        public float progress { get { return finished ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
     }
 }

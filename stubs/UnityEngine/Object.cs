@@ -1,10 +1,10 @@
 // Stand-in for the Unity engine's Object: the base of everything the engine owns (null once destroyed, Destroy, Instantiate, finding).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSave = 52, HideAndDontSave = 61 }
+    // DontSave: a scene load leaves the object in place.
+    public enum HideFlags { None = 0, DontSave = 4, HideAndDontSave = 13 }
 
     public class Object
     {
@@ -15,8 +15,6 @@ namespace UnityEngine
         public HideFlags hideFlags;
 
         public virtual string name { get { return objName; } set { objName = value; } }
-
-        public int GetInstanceID() { return id; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static bool operator ==(Object a, Object b)
@@ -45,28 +43,11 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type)
         {
-            Object[] all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-        public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            var found = new List<Object>();
-            if (typeof(GameObject).IsAssignableFrom(type))
-            {
-                foreach (GameObject go in Engine.AllObjects()) if (go.activeInHierarchy) found.Add(go);
-            }
-            else
-            {
-                foreach (Component c in Engine.AllComponents()) if (type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) found.Add(c);
-            }
-            return found.ToArray();
+            foreach (Component c in Engine.AllComponents()) if (type.IsInstanceOfType(c) && c.gameObject.activeInHierarchy) return c;
+            return null;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null, null); }
-        public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate(original, position, rotation); }
+        public static Object Instantiate(Object original) { return Cloner.Instantiate(original); }
 
         // Copy for plain engine objects (materials, meshes...): a shallow copy with its own identity.
         internal virtual Object CloneObject()

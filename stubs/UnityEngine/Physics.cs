@@ -18,11 +18,10 @@ namespace UnityEngine
     public struct ContactPoint
     {
         internal Collider self, other;
-        internal Vector3 at, norm;
+        internal Vector3 at;
         public Collider thisCollider { get { return self; } }
         public Collider otherCollider { get { return other; } }
         public Vector3 point { get { return at; } }
-        public Vector3 normal { get { return norm; } }
     }
 
     // What OnCollisionEnter receives: the other object and the contact.
@@ -32,14 +31,11 @@ namespace UnityEngine
         {
             collider = otherCollider;
             this.relativeVelocity = relativeVelocity;
-            Vector3 normal = (thisCollider.transform.position - otherCollider.transform.position).normalized;
-            contacts = new[] { new ContactPoint { self = thisCollider, other = otherCollider, at = point, norm = normal } };
+            contacts = new[] { new ContactPoint { self = thisCollider, other = otherCollider, at = point } };
         }
         public Vector3 relativeVelocity { get; private set; }
         public ContactPoint[] contacts { get; private set; }
         public Collider collider { get; private set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.GetComponentInParent<Rigidbody>(); } }
     }
 }

@@ -9,24 +9,20 @@ namespace UnityEngine
         public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
-    // Named colour properties (from its shader: particle shaders tint with _TintColor, the others use _Color) and texture offsets.
+    // A material with a _Color (white) and a _MainTex whose offset can be set.
     public class Material : Object
     {
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
         Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        public Shader shader;
 
         public Material(Shader shader)
         {
-            this.shader = shader;
-            name = shader != null ? shader.name : "";
-            if (name.Contains("Particles")) colors["_TintColor"] = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-            else colors["_Color"] = Color.white;
+            name = shader.name;
+            colors["_Color"] = Color.white;
             offsets["_MainTex"] = Vector2.zero;
         }
         public Material(Material source)
         {
-            shader = source.shader;
             name = source.name;
             colors = new Dictionary<string, Color>(source.colors);
             offsets = new Dictionary<string, Vector2>(source.offsets);
@@ -48,25 +44,15 @@ namespace UnityEngine
         Material[] mats = new Material[0];
         [NonSerialized] List<Material> own = new List<Material>();
 
-        public Material sharedMaterial
-        {
-            get { return mats.Length > 0 ? mats[0] : null; }
-            set { sharedMaterials = new[] { value }; }
-        }
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])mats.Clone(); }
-            set { mats = (Material[])value.Clone(); }
-        }
         public Material material
         {
             get { return mats.Length > 0 ? Own(0) : null; }
-            set { sharedMaterial = value; }
+            set { mats = new[] { value }; }
         }
         public Material[] materials
         {
             get { for (int i = 0; i < mats.Length; i++) Own(i); return (Material[])mats.Clone(); }
-            set { sharedMaterials = value; }
+            set { mats = (Material[])value.Clone(); }
         }
         Material Own(int i)
         {
