@@ -342,7 +342,10 @@ public static class Scenes
         ui.defaultScreen = ScreenName.Titlescreen;
         ui.screenObjects = new[] { title, garageScreen, gameScreen };
 
-        gameWorld(world);
+        // The camera buttons switch CameraManager's type through its property setter.
+        CameraManager cameras = gameWorld(world);
+        button(hud.hudPanel, "FreeCamera", "camera_free", call(cameras, "set_type", CameraManager.GameCameraType.free));
+        button(hud.hudPanel, "LockCamera", "camera_lock", call(cameras, "set_type", CameraManager.GameCameraType.locked));
     }
 
     static void settings(GameObject panel, UserInterface ui)
@@ -426,7 +429,7 @@ public static class Scenes
     }
 
     // The 3D world of the game screen: the map, the 12 levels, the player's car and the cameras.
-    static void gameWorld(GameObject world)
+    static CameraManager gameWorld(GameObject world)
     {
         LevelContainer container = component<LevelContainer>(world);
         GameObject map = node("Map", world);
@@ -518,11 +521,14 @@ public static class Scenes
         component<LayerCulling>(lockCamera).layer1Distance = 200;
         GameObject freeCamera = node("FreeCamera", cameras, false);
         freeCamera.AddComponent<Camera>();
+        freeCamera.tag = "MainCamera";
         manager.touchLookCam = component<TouchLookCam>(freeCamera);
         manager.freeCamera = freeCamera.transform;
         GameObject animCamera = node("AnimCamera", cameras, false);
         animCamera.AddComponent<Camera>();
+        animCamera.tag = "MainCamera";
         manager.animCamera = animCamera.transform;
+        return manager;
     }
 
     static ParkingSpot spot(GameObject level, string name, ParkingSpot.ParkingSpotType type, Vector3 position, float yaw)

@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+// Runs the example program as a process with a command script and a save file of its own, and returns what it
+// printed.
+static class Play
+{
+    // From the preloader to the title screen.
+    public const string toTitle = "wait 6";
+
+    // From the title screen through level select and the garage to the first level's HUD.
+    public static readonly string[] toGame = { toTitle, "click /UI Root/Titlescreen/Menu/Play", "wait 1",
+        "click /UI Root/Titlescreen/LevelSelect/Levels/element00", "wait 3", "click /UI Root/Garage/Menu/Play", "wait 3" };
+
+    public static string newPrefs()
+    {
+        return Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+    }
+
+    public static string run(params string[] lines)
+    {
+        return runWith("", newPrefs(), null, lines);
+    }
+
+    // The first level's HUD, then the given commands.
+    public static string inGame(params string[] lines)
+    {
+        string[] all = new string[toGame.Length + lines.Length];
+        toGame.CopyTo(all, 0);
+        lines.CopyTo(all, toGame.Length);
+        return run(all);
+    }
+
+    public static string runWith(string args, string prefs, string device, params string[] lines)
+    {
+        ProcessStartInfo start = new ProcessStartInfo("dotnet", "Example.dll " + args);
+        start.WorkingDirectory = AppContext.BaseDirectory;
+        start.RedirectStandardInput = true;
+        start.RedirectStandardOutput = true;
+        start.UseShellExecute = false;
+        start.Environment["PREFS_FILE"] = prefs;
+        if (device != null)
+            start.Environment["DEVICE_ID"] = device;
+        using (Process process = Process.Start(start))
+        {
+            process.StandardInput.Write(string.Join("\n", lines) + "\n");
+            process.StandardInput.Close();
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+    }
+
+    // The part of the output printed after the command that starts with the given text.
+    public static string after(string output, string command)
+    {
+        int at = output.LastIndexOf("> " + command, StringComparison.Ordinal);
+        return at < 0 ? string.Empty : output.Substring(at);
+    }
+}
