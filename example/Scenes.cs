@@ -45,6 +45,7 @@ public static class Scenes
             moreGames(preloader.thumbsObject, "Thumb1", MoreGamesButton.mZones.thumb1, 1);
             moreGames(preloader.thumbsObject, "Thumb2", MoreGamesButton.mZones.thumb2, 2);
             moreGames(preloader.thumbsObject, "MoreGames", MoreGamesButton.mZones.preloader, 0);
+            component<NavigateToScene>(button(root, "Skip", "play")).sceneName = "WebGameScene";
         });
         Engine.RegisterScene("GameScene", gameScene);
         Engine.RegisterScene("WebGameScene", gameScene);
@@ -120,13 +121,15 @@ public static class Scenes
         GameObject store = panel(root, "Store");
         store.AddComponent<StorePanel>();
         GameObject scroll = node("Packs", store);
-        scroll.AddComponent<UIPanel>();
+        // A column of packs taller than the clipped view, so the arrows scroll it between its ends.
+        scroll.AddComponent<UIPanel>().clipRegion = new Rect(-150, -170, 300, 220);
         scroll.AddComponent<UIScrollView>();
         ScrollControl scrollControl = component<ScrollControl>(scroll);
         int[] packValues = { 10, 50, 100 };
         for (int i = 0; i < packValues.Length; i++)
         {
             GameObject pack = button(scroll, "Pack" + i, "pack", call(StoreManager.Instance, "buyDiamondPack", i, packValues[i]));
+            pack.transform.localPosition = new Vector3(0, -120 * i, 0);
             ItemButtonStore item = component<ItemButtonStore>(pack);
             item.currencyLabel = label(pack, "Diamonds", packValues[i] + " diamonds").GetComponent<UILabel>();
             item.localPriceLabel = label(pack, "Price", "$" + (i + 1)).GetComponent<UILabel>();
@@ -148,7 +151,9 @@ public static class Scenes
         GameObject failed = panel(root, "PurchaseFailed");
         PurchaseFailed purchaseFailed = component<PurchaseFailed>(failed);
         label(failed, "Message", "purchase failed");
-        button(failed, "Cancel", "cancel", call(purchaseFailed, "clickCancel"));
+        // Cancel goes back to the store and keeps the popup for the next failure; Close removes the popup for good.
+        button(failed, "Cancel", "cancel", call(ui, "backToPanel"));
+        button(failed, "Close", "close", call(purchaseFailed, "clickCancel"));
         GameObject transition = node("Transition", root, false);
         TransitionAnim transitionAnim = component<TransitionAnim>(transition);
         transitionAnim.backGameObject = sprite(transition, "Back", "black");
@@ -224,6 +229,7 @@ public static class Scenes
         GameObject garageScreen = node("Garage", root, false);
         Garage garage = component<Garage>(garageScreen);
         garage.menuPanel = panel(garageScreen, "Menu");
+        component<PlayMusicOnEnable>(garage.menuPanel).audioID = "GarageMusic";
         garage.garageObject = garageWorld;
         garage.leftButton = button(garage.menuPanel, "Left", "arrow_left", call(garage, "clickLeft"));
         garage.rightButton = button(garage.menuPanel, "Right", "arrow_right", call(garage, "clickRight"));
@@ -604,6 +610,8 @@ public static class Scenes
         GameObject camera = node("Camera", root);
         camera.AddComponent<Camera>().cullingMask = 1 << uiLayer;
         camera.AddComponent<UICamera>();
+        // Back from the widgets (depth 0) so that one UI unit there is one pixel on the screen.
+        camera.transform.localPosition = new Vector3(0, 0, -360 / Mathf.Tan(30 * Mathf.Deg2Rad));
         return root;
     }
 

@@ -35,7 +35,7 @@ public class EventDelegate
     {
         this.target = target;
         this.methodName = methodName;
-        parameters = Array.ConvertAll(args, a => a is UnityEngine.Object
+        parameters = Array.ConvertAll(args, a => a == null || a is UnityEngine.Object
             ? new Parameter { obj = (UnityEngine.Object)a } : new Parameter { value = Convert.ToString(a, CultureInfo.InvariantCulture) });
     }
 

@@ -25,10 +25,7 @@ public class UIPanel : UIRect
     // Not immediate: a SpringPosition on the target takes it there. Returns whether it had to move.
     public bool ConstrainTargetToBounds(Transform target, bool immediate)
     {
-        Vector2 min, max;
-        GetArea(out min, out max);
-        Bounds b = NGUIMath.CalculateRelativeWidgetBounds(transform, target, false);
-        Vector3 shift = new Vector3(Fit(b.min.x, b.max.x, min.x, max.x), Fit(b.min.y, b.max.y, min.y, max.y), 0f);
+        Vector3 shift = FitShift(NGUIMath.CalculateRelativeWidgetBounds(transform, target, false));
         if (shift.x == 0f && shift.y == 0f) return false;
         Vector3 pos = target.localPosition;
         if (target.parent != null)
@@ -41,6 +38,14 @@ public class UIPanel : UIRect
         sp.target = pos;
         sp.enabled = true;
         return true;
+    }
+
+    // How far content with these bounds (in the panel's space) must move to lie inside the area.
+    internal Vector3 FitShift(Bounds b)
+    {
+        Vector2 min, max;
+        GetArea(out min, out max);
+        return new Vector3(Fit(b.min.x, b.max.x, min.x, max.x), Fit(b.min.y, b.max.y, min.y, max.y), 0f);
     }
 
     static float Fit(float lo, float hi, float areaLo, float areaHi)
@@ -63,15 +68,21 @@ public class UIScrollView : MonoBehaviour
     public float scrollWheelFactor = 50f;   // UI units per unit of Scroll
     public UIProgressBar verticalScrollBar;
 
-    // A positive delta shows what lies above: the content moves down, kept within the panel.
+    // A positive delta shows what lies above: the content moves down as a whole, kept within the panel.
     public void Scroll(float delta)
     {
         UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
-        foreach (Transform child in transform)
+        Vector3 move = new Vector3(0f, -delta * scrollWheelFactor, 0f);
+        if (panel != null)
         {
-            child.localPosition = child.localPosition - new Vector3(0f, delta * scrollWheelFactor, 0f);
-            if (panel != null) panel.ConstrainTargetToBounds(child, true);
+            Bounds b = NGUIMath.CalculateRelativeWidgetBounds(panel.transform, transform, false);
+            Vector3 shift = panel.transform.InverseTransformPoint(transform.TransformPoint(move)) - panel.transform.InverseTransformPoint(transform.position);
+            b.center += shift;
+            shift += panel.FitShift(b);
+            move = transform.InverseTransformPoint(panel.transform.TransformPoint(shift)) - transform.InverseTransformPoint(panel.transform.position);
         }
+        foreach (Transform child in transform)
+            child.localPosition = child.localPosition + move;
         UpdateScrollbars(true);
     }
 

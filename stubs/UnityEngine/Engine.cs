@@ -109,7 +109,9 @@ namespace UnityEngine
         // ---- life cycle ----
         internal static void Wake(Component c)
         {
-            if (suspend == 0 && c.gameObject.activeInHierarchy) WakeComponent(c);
+            // An object made by code and kept out of the scene (DontSave) wakes at once even while a scene is built.
+            bool unsaved = (c.gameObject.hideFlags & HideFlags.DontSave) != 0 && c.gameObject.transform.parent == null;
+            if ((suspend == 0 || unsaved) && c.gameObject.activeInHierarchy) WakeComponent(c);
         }
         static void WakeComponent(Component c)
         {

@@ -1,0 +1,203 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+using static MoreCommands;
+
+static class MoreCommands
+{
+    public const string menu = "/UI Root/Titlescreen/Menu/", game = "/UI Root/Game/", hud = game + "Hud/", world = "/Game Container/",
+        store = "/UI Root/Store/", garage = "/UI Root/Garage/Menu/", car = world + "PlayerCar";
+    public static readonly string[] toGarage = { Play.toTitle, "click " + menu + "Play", "wait 1", "click /UI Root/Titlescreen/LevelSelect/Levels/element00", "wait 3" };
+    public static readonly string[] pauseToSettings = { "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Settings", "wait 1" };
+
+    // The commands of strings and arrays of strings, in order.
+    public static string[] with(params object[] parts)
+    {
+        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
+    }
+}
+
+// Job 1: the logo and web starts.
+public class OtherStartTests
+{
+    [Fact]
+    public void theLogoAndTheWebPreloaderLeadToTheirGameScenes()
+    {
+        string logo = Play.runWith("Logo", Play.newPrefs(), null, "show", "wait 8", "show");
+        Assert.Contains("> show\nsprite /UI Root/Logo: logo", logo);
+        string title = Play.after(logo, "wait 8");
+        Assert.Contains("sprite " + menu + "MoreGamesPlatform: more_games", title);
+        Assert.DoesNotContain("Cobrand", title);
+        Assert.DoesNotContain("Logo", title);
+        string web = Play.runWith("--platform web WebPreloader", Play.newPrefs(), null, "show", "wait 8", "show");
+        Assert.Contains("> show\nsprite /UI Root/Intro: intro", web);
+        Assert.Contains("sprite " + menu + "Cobrand: logo_Y8", Play.after(web, "wait 8"));
+    }
+}
+
+// Jobs 10-13: saving, sound, analytics, the web build.
+public class ServiceJobTests
+{
+    [Fact]
+    public void savedProgressComesBackButNotOnAnotherDeviceNorAfterAnEdit()
+    {
+        string prefs = Play.newPrefs(), edited = Play.newPrefs();
+        Play.runWith("", prefs, "phone", with(Play.toGame, pauseToSettings, "click " + game + "Settings/Music", "pause", "click " + game + "Settings/Sound"));
+        File.WriteAllText(edited, Regex.Replace(File.ReadAllText(prefs), "\\.[0-9A-F]+\"", ".00\""));
+        Assert.Contains("Music 0\nAudio: SetCategoryVolume Sound 0\n", Play.runWith("", prefs, "phone", "wait 1"));
+        Assert.Contains("Music 1\n", Play.runWith("", prefs, "tablet", "wait 1"));
+        Assert.Matches("Alteration Detected !!\n(.*\n)*Audio: SetCategoryVolume Music 1\n", Play.runWith("", edited, "phone", "wait 1"));
+    }
+
+    [Fact]
+    public void musicStartsButtonsClickTheGarageHasItsMusicAndPauseSilencesUntilRestored()
+    {
+        string output = Play.run(with(toGarage, "send /SoundManager restoreMusic", "send /SoundManager pauseAllMusic", "send /SoundManager restoreMusic",
+            "click " + garage + "Play", "wait 3"));
+        Assert.Contains("> wait 6\nAudio: SetCategoryVolume Music 1\nAudio: SetCategoryVolume Sound 1\nAudio: PlayMusic AmbianceMusic1\n", output);
+        Assert.Contains("> click " + menu + "Play\nAudio: Play Click\n", output);
+        Assert.Contains("> wait 3\nAudio: Play GarageMusic\n", output);
+        Assert.Contains("restoreMusic\n> send /SoundManager pauseAllMusic\nAudio: SetCategoryVolume Music 0\nAudio: SetCategoryVolume Sound 0\n" +
+            "> send /SoundManager restoreMusic\nAudio: SetCategoryVolume Music 1\nAudio: SetCategoryVolume Sound 1\n", output);
+        Assert.Contains("Audio: Stop GarageMusic fade 0.4", Play.after(output, "click " + garage + "Play"));
+    }
+
+    [Fact]
+    public void screensEventsAndPurchasesAreReportedButNotInTestMode()
+    {
+        string[] buy = { "click " + garage + "Right", "click " + garage + "Buy" };
+        string[] lines = with(toGarage.Skip(1).ToArray(), buy, buy[0], buy, buy[0], buy, "wait 1", "click " + store + "Packs/Pack1", "wait 1", "show");
+        string output = Play.run(with(Play.toTitle, lines));
+        Assert.Contains("Analytics: screenview _subscreen_Garage", output);
+        Assert.Contains("Analytics: event BuyNewCar BuyNewCar_Type1 BuyNewCar_Type1 1", output);
+        Assert.Contains("Analytics: event HitPurchaseHitDiamonds HitPurchaseHitDiamonds50 HitPurchaseHitDiamonds50 1", output);
+        string test = Play.runWith("GameScene", Play.newPrefs(), null, with("wait 1", lines));
+        Assert.Contains("label /UI Root/PurchaseFailed/Message", test);
+        Assert.DoesNotContain("Analytics:", test);
+    }
+
+    [Fact]
+    public void theWebBuildShowsTheCobrandTaggedLinksItsButtonsAndTheFirstLevelTutorial()
+    {
+        string output = Play.runWith("--platform web WebPreloader", Play.newPrefs(), null, with("click /UI Root/Thumbs/Thumb1", "wait 8", "show",
+            "click " + menu + "Cobrand", "click " + menu + "MoreGames", toGarage.Skip(1).ToArray(), "click " + garage + "Play", "wait 3", "show"));
+        string tags = "\\?utm_campaign=car_parking&utm_source=.*window\\.location\\.hostname.*&utm_medium=game_referral&utm_content=cobrand\\|";
+        Assert.Matches("ExternalEval: window.location='http://games.example/thumb1" + tags + "thumb1';", output);
+        string title = Play.after(output, "wait 8");
+        Assert.Contains("sprite " + menu + "MoreGames: more_games", title);
+        Assert.DoesNotContain("MoreGamesPlatform", title);
+        Assert.Contains("ExternalEval: window.location='http://www.portal8.example/';", output);
+        Assert.Matches("ExternalEval: window.location='http://games.example/more" + tags + "titlescreen';", output);
+        Assert.Contains("label " + game + "Tutorial/Text", Play.after(output, "show"));
+        Assert.DoesNotContain("Tutorial/MoreGames", Play.after(output, "show"));
+    }
+}
+
+// Jobs 14-16: cameras, HUD aids, ads.
+public class PlayAidJobTests
+{
+    [Fact]
+    public void theChaseCameraSnapsAndFollowsCamerasBlendDragLooksAndTheMenuOrbits()
+    {
+        const string cams = "show " + world + "Cameras/";
+        string output = Play.run(with(Play.toTitle, "press " + menu + "Drag", "drag 200 -2000", "wait 0.1", "release " + menu + "Drag",
+            "show /Menu World/Orbit/Camera", Play.toGame.Skip(1).ToArray(), "move " + car + " 0 0 30 90", "wait 3",
+            cams + "AutoCam", "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Restart", "wait 1.5", cams + "AutoCam", "click " + hud + "FreeCamera",
+            "press " + hud + "CameraDrag", "drag 50 20", "wait 0.1", "release " + hud + "CameraDrag", "wait 1", cams + "FreeCamera",
+            "click " + hud + "LockCamera", "wait 0.5", cams + "AnimCamera", "wait 1", cams + "AnimCamera", cams + "AutoCam/LockCamera"));
+        Assert.Matches(@"Orbit/Camera active=True position=\([-\d.]+, 10\.0, ", output);
+        Assert.Contains("AutoCam active=True position=(0.0, 0.0, 30.0) rotation=(0.0, 8", output);
+        Assert.Contains("1.5\n> " + cams + "AutoCam\n" + world + "Cameras/AutoCam active=True position=(0.0, 0.0, 0.0) rotation=(0.0, 0.0, 0.0)", output);
+        Assert.Matches(@"FreeCamera active=True position=\(0\.0, 0\.0, 0\.0\) rotation=\(359\.\d, 1\.[1-9]", output);
+        Assert.Contains("0.5\n> " + cams + "AnimCamera\n" + world + "Cameras/AnimCamera active=True position=(0.0, 4.0, -7.0)", output);
+        Assert.Contains("AnimCamera active=False", Play.after(output, "wait 1"));
+        Assert.Contains("LockCamera active=True", Play.after(output, "wait 1"));
+    }
+
+    [Fact]
+    public void theMinimapRadarArrowAndFrameCounterFollowTheCarAndTheNextSpot()
+    {
+        string output = Play.inGame("show " + hud + "Radar/Arrow", "move " + car + " 20 0 0 90", "wait 2", "show " + hud + "Minimap/Map",
+            "show " + hud + "Minimap/CheckIcon", "show " + hud + "Radar/Arrow", "click " + hud + "Start", "move " + car + " 0 0 30", "wait 0.5", "show");
+        Assert.Contains("Arrow active=True position=(0.0, -109.1, 0.0) rotation=(0.0, 0.0, 270.0)", output);
+        Assert.Contains("Map active=True position=(0.0, 20.0, 0.0) rotation=(0.0, 0.0, 90.0)", output);
+        Assert.Contains("CheckIcon active=True position=(30.0, 20.0, 0.0)", output);
+        Assert.Matches(@"Arrow active=True position=\(-60\d\.\d, -30\d\.\d, 0\.0\)", output);
+        string screen = Play.after(output, "show");
+        Assert.Contains("label " + hud + "Fps: 60.00 FPS", screen);
+        Assert.Contains("sprite " + hud + "Minimap/ParkIcon: icon_park", screen);
+        Assert.DoesNotContain("CheckIcon", screen);
+        Assert.DoesNotContain("Tutorial", screen);
+    }
+
+    [Fact]
+    public void theFreeContinueShowsAnAdReportsItAndBringsTheMusicAndTouchesBack()
+    {
+        string crash = "collide " + car + " " + world + "Map/Cone 10";
+        string output = Play.inGame("click " + hud + "Start", "wait 0.5", crash, crash, crash, "wait 2", "click " + game + "HitContinue/Buttons/Free",
+            "click " + game + "HitContinue/Buttons/Abandon", "wait 1", "show");
+        Assert.Contains("Free\nAnalytics: event HitContinueForFree HitContinueForFree HitContinueForFree 1\nUnity Ads : Finished\nAudio: PlayMusic AmbianceMusic1\n", output);
+        Assert.DoesNotContain("dropped", output);
+        Assert.Contains("label " + game + "Fail/Title: level failed", Play.after(output, "show"));
+    }
+}
+
+// Jobs 17-19: car and map effects, UI helpers, the car picker.
+public class LookJobTests
+{
+    [Fact]
+    public void theBoughtSkinItsLooksAndTheMapPropsShowAndResetWithTheLevel()
+    {
+        const string skin = car + "/Car1", map = world + "Map", spot = "show " + world + "Levels/Level00/CheckPoint";
+        string output = Play.run(with(toGarage, "click " + garage + "Right", "click " + garage + "Buy", "click " + garage + "Play", "wait 3",
+            "show " + skin, "show " + map + "/Windmill", "wait 0.5", "show " + map + "/Windmill", "move " + skin + "/Wheels/WheelFL 0 0 0 45", "wait 0.1",
+            "show " + skin + "/Wheels/Spare", "send " + skin + " setMaterial 2", "show " + skin + "/SpotLight", "show " + map + "/Roadworks",
+            "move " + map + "/Cone 40 0 40", "click " + hud + "Start", "move " + car + " 0 0 30", "wait 1", spot,
+            "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Restart", "wait 2", spot, "show " + map + "/Cone"));
+        Assert.Contains("Car1 active=True", output);
+        MatchCollection turns = Regex.Matches(output, "Windmill active=True .*");
+        Assert.NotEqual(turns[0].Value, turns[1].Value);
+        Assert.Contains("Spare active=True position=(0.0, 0.0, 0.0) rotation=(0.0, 45.0, 0.0)", output);
+        Assert.Contains("SpotLight active=True", output);
+        Assert.Contains("Roadworks active=False", output);
+        Assert.Contains("1\n> " + spot + "\n" + world + "Levels/Level00/CheckPoint active=False", output);
+        string restarted = Play.after(output, "wait 2");
+        Assert.Contains("CheckPoint active=True", restarted);
+        Assert.Contains("Cone active=True position=(5.0, 0.0, 10.0)", restarted);
+    }
+
+    [Fact]
+    public void tablesScrollingStateButtonsAndTheKnobWork()
+    {
+        const string pack = store + "Packs/Pack0", levels = "/UI Root/Titlescreen/LevelSelect/Levels/element", knob = game + "Settings/Knob";
+        string output = Play.run(with(Play.toTitle, "click " + menu + "RemoveAds", "wait 1", "click " + store + "Up", "click " + store + "Down", "show " + pack,
+            "click " + store + "Down", "click " + store + "Down", "click " + store + "Down", "show " + pack, "send " + pack + " setStars 2",
+            "send " + store + "Packs/Pack1 setStars 0", "send " + pack + " set_IsActive false", "show",
+            "click " + store + "Back", "wait 1", "click " + menu + "Play", "wait 1", "show " + levels + "01", "show " + levels + "11", Play.toGame.Skip(3).ToArray(),
+            pauseToSettings, "press " + knob, "drag 0 -100", "wait 0.1", "drag -100 -100", "wait 0.1", "release " + knob, "show " + knob + "/Dial",
+            "show " + knob + "/Fill"));
+        Assert.Contains("Pack0 active=True position=(0.0, 50.0, 0.0)", output);
+        Assert.Contains("Pack0 active=True position=(0.0, 120.0, 0.0)", output);
+        string screen = Play.after(output, "show\n");
+        Assert.Contains("sprite " + pack + "/Stars: stars2", screen);
+        Assert.DoesNotContain("Pack1/Stars", screen);
+        Assert.DoesNotContain("Pack0/On", screen);
+        Assert.DoesNotContain("Pack0/Small", screen);
+        Assert.Contains("element01 active=True position=(283.3, -50.0, 0.0)", output);
+        Assert.Contains("element11 active=True position=(750.0, -400.0, 0.0)", output);
+        Assert.Contains("Dial active=True position=(0.0, 0.0, 0.0) rotation=(0.0, 0.0, 333.4)", output);
+        Assert.Contains("fillAmount = 0.0737", Play.after(output, "show " + knob + "/Fill"));
+    }
+
+    [Fact]
+    public void thePickerCyclesItsCarsAndGoingToTheUnknownCityLogsAnError()
+    {
+        string output = Play.run(with(toGarage, "gui ChangeCar", "wait 0.1", "show /Garage World/Picker/Car1", "gui ChangeCar", "wait 0.1", "gui ChangeCar",
+            "wait 0.1", "show /Garage World/Picker/Car0", "gui Go to City", "wait 3", "show"));
+        Assert.Contains("Picker/Car1 active=True", output);
+        Assert.Contains("Picker/Car0 active=True", output);
+        Assert.Contains("Error: Scene 'MafiaCity' couldn't be loaded", output);
+        Assert.Contains("sprite " + garage + "Play: play", Play.after(output, "show"));
+    }
+}
