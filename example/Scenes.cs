@@ -404,16 +404,9 @@ public static class Scenes
             GameObject steer = node("Steer", side);
             GameObject tilt = node("Tilt", side);
             sprite(tilt, "Bar", "tilt_bar");
-            if (i == 0)
-            {
-                controller.leftControls[0] = steer;
-                controller.leftControls[1] = tilt;
-            }
-            else
-            {
-                controller.rightControls[0] = steer;
-                controller.rightControls[1] = tilt;
-            }
+            GameObject[] sideControls = i == 0 ? controller.leftControls : controller.rightControls;
+            sideControls[0] = steer;
+            sideControls[1] = tilt;
             controller.wheelGameObjects[i] = sprite(steer, "Wheel", "wheel");
             controller.wheelControllers[i] = component<SteeringWheelScript>(controller.wheelGameObjects[i]);
             controller.arrowGameObjects[i] = node("Arrows", steer);

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Shows;
+using static Play;
 
 // The printed text of each `show` (and `show PATH`) of a run, in order.
 static class Shows
@@ -13,15 +14,6 @@ static class Shows
     public static string[] of(string output)
     {
         return output.Split(new[] { "\n> " }, StringSplitOptions.None).Where(b => b.StartsWith("show")).ToArray();
-    }
-
-    // From the preloader through level select to the garage of the first level.
-    public static readonly string[] toGarage = { Play.toTitle, "click " + title + "Menu/Play", "wait 1", "click " + levels + "Levels/element00", "wait 3" };
-
-    // The commands of strings and arrays of strings, in order.
-    public static string[] with(params object[] parts)
-    {
-        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
     }
 }
 

@@ -3,19 +3,13 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static MoreCommands;
+using static Play;
 
 static class MoreCommands
 {
     public const string menu = "/UI Root/Titlescreen/Menu/", game = "/UI Root/Game/", hud = game + "Hud/", world = "/Game Container/",
         store = "/UI Root/Store/", garage = "/UI Root/Garage/Menu/", car = world + "PlayerCar";
-    public static readonly string[] toGarage = { Play.toTitle, "click " + menu + "Play", "wait 1", "click /UI Root/Titlescreen/LevelSelect/Levels/element00", "wait 3" };
     public static readonly string[] pauseToSettings = { "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Settings", "wait 1" };
-
-    // The commands of strings and arrays of strings, in order.
-    public static string[] with(params object[] parts)
-    {
-        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
-    }
 }
 
 // Job 1: the logo and web starts.

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 // Runs the example program as a process with a command script and a save file of its own, and returns what it
 // printed.
@@ -9,9 +10,18 @@ static class Play
     // From the preloader to the title screen.
     public const string toTitle = "wait 6";
 
-    // From the title screen through level select and the garage to the first level's HUD.
-    public static readonly string[] toGame = { toTitle, "click /UI Root/Titlescreen/Menu/Play", "wait 1",
-        "click /UI Root/Titlescreen/LevelSelect/Levels/element00", "wait 3", "click /UI Root/Garage/Menu/Play", "wait 3" };
+    // From the preloader through level select to the garage of the first level.
+    public static readonly string[] toGarage = { toTitle, "click /UI Root/Titlescreen/Menu/Play", "wait 1",
+        "click /UI Root/Titlescreen/LevelSelect/Levels/element00", "wait 3" };
+
+    // From the garage to the first level's HUD.
+    public static readonly string[] toGame = with(toGarage, "click /UI Root/Garage/Menu/Play", "wait 3");
+
+    // The commands of strings and arrays of strings, in order.
+    public static string[] with(params object[] parts)
+    {
+        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
+    }
 
     public static string newPrefs()
     {
@@ -26,10 +36,7 @@ static class Play
     // The first level's HUD, then the given commands.
     public static string inGame(params string[] lines)
     {
-        string[] all = new string[toGame.Length + lines.Length];
-        toGame.CopyTo(all, 0);
-        lines.CopyTo(all, toGame.Length);
-        return run(all);
+        return run(with(toGame, lines));
     }
 
     public static string runWith(string args, string prefs, string device, params string[] lines)
