@@ -45,20 +45,17 @@ public class EventDelegate
     {
         if (mCallback != null) { mCallback(); return true; }
         if (target == null || string.IsNullOrEmpty(methodName)) return false;
-        const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-            foreach (MethodInfo m in t.GetMethods(flags | BindingFlags.DeclaredOnly))
-            {
-                if (m.Name != methodName) continue;
-                ParameterInfo[] ps = m.GetParameters();
-                if (ps.Length != 0 && ps.Length != parameters.Length) continue;
-                object[] args = new object[ps.Length];
-                for (int i = 0; i < ps.Length; i++) args[i] = parameters[i].Get(ps[i].ParameterType);
-                m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
-                return true;
-            }
-        Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName);
-        return false;
+        MethodInfo m = Engine.FindMethod(target.GetType(), methodName, parameters.Length);
+        if (m == null)
+        {
+            Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName);
+            return false;
+        }
+        ParameterInfo[] ps = m.GetParameters();
+        object[] args = new object[ps.Length];
+        for (int i = 0; i < ps.Length; i++) args[i] = parameters[i].Get(ps[i].ParameterType);
+        m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+        return true;
     }
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot = false)

@@ -56,7 +56,8 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        static MethodInfo FindMethod(Type type, string name, int argc)
+        // The method of that name taking argc arguments, else one taking none (any visibility, base classes too).
+        internal static MethodInfo FindMethod(Type type, string name, int argc)
         {
             var key = (type, name, argc);
             MethodInfo found;
