@@ -149,11 +149,10 @@ public static class Scenes
         button(store, "Down", "arrow_down", call(scrollControl, "scrollDown"));
         button(store, "Back", "back", call(ui, "backToPanel"));
         GameObject failed = panel(root, "PurchaseFailed");
-        PurchaseFailed purchaseFailed = component<PurchaseFailed>(failed);
+        component<PurchaseFailed>(failed);
         label(failed, "Message", "purchase failed");
-        // Cancel goes back to the store and keeps the popup for the next failure; Close removes the popup for good.
+        // Cancel goes back to the store and keeps the popup for the next failure.
         button(failed, "Cancel", "cancel", call(ui, "backToPanel"));
-        button(failed, "Close", "close", call(purchaseFailed, "clickCancel"));
         GameObject transition = node("Transition", root, false);
         TransitionAnim transitionAnim = component<TransitionAnim>(transition);
         transitionAnim.backGameObject = sprite(transition, "Back", "black");
@@ -316,7 +315,7 @@ public static class Scenes
         hitContinue.buttonsTable.updateAfterWidget = false;
         hitContinue.buttonsTable.uiWidget = widget(hud.hitContinuePanel, "Area").GetComponent<UIWidget>();
         button(buttons, "Continue", "continue_diamond", call(hud, "clickContinueFor1"));
-        hitContinue.adsButton = button(buttons, "Free", "continue_ad", call(hud, "clickContinueForFree"), call(UnityAdsManager.Instance, "ShowAds", null, null, null));
+        hitContinue.adsButton = button(buttons, "Free", "continue_ad", call(hud, "clickContinueForFree"));
         button(buttons, "Abandon", "abandon", call(hud, "clickAbandonLevel"));
 
         hud.failPanel = panel(gameScreen, "Fail");
@@ -518,10 +517,13 @@ public static class Scenes
         manager.currentCamera = component<Camera>(lockCamera);
         manager.lockCamera = lockCamera.transform;
         component<LayerCulling>(lockCamera).layer1Distance = 200;
-        GameObject freeCamera = node("FreeCamera", cameras, false);
+        GameObject lookRig = node("TouchLookCam", cameras);
+        manager.touchLookCam = component<TouchLookCam>(lookRig);
+        manager.touchLookCam.target = car.transform;
+        GameObject freeCamera = node("FreeCamera", lookRig, false);
+        freeCamera.transform.localPosition = new Vector3(0, 8, -14);
         freeCamera.AddComponent<Camera>();
         freeCamera.tag = "MainCamera";
-        manager.touchLookCam = component<TouchLookCam>(freeCamera);
         manager.freeCamera = freeCamera.transform;
         GameObject animCamera = node("AnimCamera", cameras, false);
         animCamera.AddComponent<Camera>();

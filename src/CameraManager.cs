@@ -40,6 +40,7 @@ public class CameraManager : CustomUnitySingleton<CameraManager>
         {
             if (_type != value)
             {
+                currentCamera = (value == GameCameraType.free ? freeCamera : lockCamera).GetComponent<Camera>();
                 switch (_type)
                 {
                     case GameCameraType.undefined:
@@ -111,8 +112,8 @@ public class CameraManager : CustomUnitySingleton<CameraManager>
             if (i >= 1)
             {
                 isAnimating = false;
-                // Which camera ends up active depends on currentCamera, not on type.
-                if (currentCamera == freeCamera)
+                // The camera that ends up active is the blend's target, currentCamera.
+                if (currentCamera.transform == freeCamera)
                     cameraAnimationEnd1();
                 else
                     cameraAnimationEnd2();

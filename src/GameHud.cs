@@ -196,6 +196,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 	
 	public void clickContinueForFree() {
 		CustomUnitySingletonPersistent<AnalyticsManager>.Instance.SendEventHit("HitContinueForFree", "HitContinueForFree", "HitContinueForFree");
+		CustomUnitySingletonPersistent<UnityAdsManager>.Instance.ShowAds(continueLevelFromFail);
 	}
 
 	public void continueLevelFromFail ()

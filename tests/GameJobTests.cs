@@ -226,18 +226,28 @@ public class SettingsStoreJobTests
     [Fact]
     public void anUnpaidDiamondPackShowsTheFailedPurchasePopupWhichClosesBackToTheStore()
     {
-        string output = Play.run(Play.toTitle, "click " + title + "Menu/RemoveAds", "wait 1", "show",
-            "click /UI Root/Store/Packs/Pack1", "wait 1", "show", "click /UI Root/PurchaseFailed/Cancel", "wait 1", "show",
-            "click /UI Root/Store/Packs/Pack0", "wait 1", "show", "click /UI Root/PurchaseFailed/Cancel", "wait 1", "click /UI Root/Store/Back", "wait 1", "show");
-        string[] s = of(output);
-        Assert.Contains("label /UI Root/Store/Packs/Pack1/Diamonds: 50 diamonds", s[0]);
-        Assert.Contains("onPurchaseFailed com.example.carparking.diamond1", output);
-        Assert.Contains("label /UI Root/PurchaseFailed/Message: purchase failed", s[1]);
-        Assert.DoesNotContain("/Store/", s[1]);
-        Assert.Contains("sprite /UI Root/Store/Back: back", s[2]);
-        Assert.DoesNotContain("PurchaseFailed", s[2]);
-        Assert.Contains("label /UI Root/PurchaseFailed/Message: purchase failed", s[3]);
-        Assert.Contains("sprite " + title + "Menu/RemoveAds: remove_ads", s[4]);
+        string right = "click " + garage + "Right", buy = "click " + garage + "Buy", crash = "collide " + car + " /Game Container/Map/Cone 10";
+        string next = "click " + game + "HitContinue/Buttons/Continue";
+        // From the title's store, and from a continue with none of the 10 diamonds left after cars 1 to 3 and a continue.
+        string[][] routes = { new[] { Play.toTitle, "click " + title + "Menu/RemoveAds", "wait 1" },
+            with(toGarage, right, buy, right, buy, right, buy, "click " + garage + "Play", "wait 3", "click " + hud + "Start",
+                crash, crash, crash, "wait 2", next, "wait 1", crash, crash, crash, "wait 2", next, "wait 1") };
+        foreach (string[] route in routes)
+        {
+            string output = Play.run(with(route, "show",
+                "click /UI Root/Store/Packs/Pack1", "wait 1", "show", "click /UI Root/PurchaseFailed/Cancel", "wait 1", "show",
+                "click /UI Root/Store/Packs/Pack0", "wait 1", "show", "click /UI Root/PurchaseFailed/Cancel", "wait 1", "click /UI Root/Store/Back", "wait 1", "show"));
+            string[] s = of(output);
+            Assert.Contains("label /UI Root/Store/Packs/Pack1/Diamonds: 50 diamonds", s[0]);
+            Assert.Contains("onPurchaseFailed com.example.carparking.diamond1", output);
+            Assert.Contains("label /UI Root/PurchaseFailed/Message: purchase failed", s[1]);
+            Assert.DoesNotContain("/Store/", s[1]);
+            Assert.Contains("sprite /UI Root/Store/Back: back", s[2]);
+            Assert.DoesNotContain("PurchaseFailed", s[2]);
+            Assert.Contains("label /UI Root/PurchaseFailed/Message: purchase failed", s[3]);
+            Assert.DoesNotContain("dropped", output);
+            Assert.Contains(route == routes[0] ? "sprite " + title + "Menu/RemoveAds: remove_ads" : "label " + game + "HitContinue/Title: you crashed", s[4]);
+        }
     }
 }
 

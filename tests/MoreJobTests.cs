@@ -94,19 +94,30 @@ public class PlayAidJobTests
     [Fact]
     public void theChaseCameraSnapsAndFollowsCamerasBlendDragLooksAndTheMenuOrbits()
     {
-        const string cams = "show " + world + "Cameras/";
+        const string cams = "show " + world + "Cameras/", free = "TouchLookCam/FreeCamera", lockCamera = "AutoCam/LockCamera";
         string output = Play.run(with(Play.toTitle, "press " + menu + "Drag", "drag 200 -2000", "wait 0.1", "release " + menu + "Drag",
             "show /Menu World/Orbit/Camera", Play.toGame.Skip(1).ToArray(), "move " + car + " 0 0 30 90", "wait 3",
-            cams + "AutoCam", "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Restart", "wait 1.5", cams + "AutoCam", "click " + hud + "FreeCamera",
-            "press " + hud + "CameraDrag", "drag 50 20", "wait 0.1", "release " + hud + "CameraDrag", "wait 1", cams + "FreeCamera",
-            "click " + hud + "LockCamera", "wait 0.5", cams + "AnimCamera", "wait 1", cams + "AnimCamera", cams + "AutoCam/LockCamera"));
-        Assert.Matches(@"Orbit/Camera active=True position=\([-\d.]+, 10\.0, ", output);
-        Assert.Contains("AutoCam active=True position=(0.0, 0.0, 30.0) rotation=(0.0, 8", output);
-        Assert.Contains("1.5\n> " + cams + "AutoCam\n" + world + "Cameras/AutoCam active=True position=(0.0, 0.0, 0.0) rotation=(0.0, 0.0, 0.0)", output);
-        Assert.Matches(@"FreeCamera active=True position=\(0\.0, 0\.0, 0\.0\) rotation=\(359\.\d, 1\.[1-9]", output);
-        Assert.Contains("0.5\n> " + cams + "AnimCamera\n" + world + "Cameras/AnimCamera active=True position=(0.0, 4.0, -7.0)", output);
-        Assert.Contains("AnimCamera active=False", Play.after(output, "wait 1"));
-        Assert.Contains("LockCamera active=True", Play.after(output, "wait 1"));
+            cams + "AutoCam", "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Restart", "wait 1.5", cams + "AutoCam", "move " + car + " 20 0 30 90",
+            "wait 3", "click " + hud + "FreeCamera", "wait 1.2", cams + free,
+            "press " + hud + "CameraDrag", "drag 50 20", "wait 0.1", "release " + hud + "CameraDrag", "wait 1", cams + free,
+            "click " + hud + "LockCamera", "wait 0.5", cams + "AnimCamera", "wait 0.7", cams + "AnimCamera", cams + lockCamera,
+            "click " + hud + "FreeCamera", "wait 1.2", cams + "AnimCamera", cams + free, "click " + hud + "LockCamera", "wait 1.2", cams + "AnimCamera", cams + lockCamera));
+        string[] s = Shows.of(output);
+        Assert.Matches(@"Orbit/Camera active=True position=\([-\d.]+, 10\.0, ", s[0]);
+        Assert.Contains("AutoCam active=True position=(0.0, 0.0, 30.0) rotation=(0.0, 8", s[1]);
+        Assert.Contains("AutoCam active=True position=(0.0, 0.0, 0.0) rotation=(0.0, 0.0, 0.0)", s[2]);
+        // The first switch is at once; then each blend ends on the camera switched to, at its place by the car: the
+        // free camera behind the car's place, the locked one behind the car as it heads.
+        Assert.Contains("FreeCamera active=True position=(20.0, 8.0, 16.0) rotation=(0.0, 0.0, 0.0)", s[3]);
+        // A drag turns the free camera around the car.
+        Assert.Matches(@"FreeCamera active=True position=\(19\.\d, 7\.\d, 15\.\d\) rotation=\(359\.\d, 1\.[1-9]", s[4]);
+        Assert.Contains("AnimCamera active=True position=(12.8, 7.9, 22.9)", s[5]);
+        Assert.Contains("AnimCamera active=False position=(6.0, 8.0, 30.0)", s[6]);
+        Assert.Contains("LockCamera active=True position=(6.0, 8.0, 30.0)", s[7]);
+        Assert.Matches(@"AnimCamera active=False position=\(19\.\d, 7\.\d, 15\.\d\)", s[8]);
+        Assert.Matches(@"FreeCamera active=True position=\(19\.\d, 7\.\d, 15\.\d\)", s[9]);
+        Assert.Contains("AnimCamera active=False position=(6.0, 8.0, 30.0)", s[10]);
+        Assert.Contains("LockCamera active=True position=(6.0, 8.0, 30.0)", s[11]);
     }
 
     [Fact]
@@ -126,14 +137,23 @@ public class PlayAidJobTests
     }
 
     [Fact]
-    public void theFreeContinueShowsAnAdReportsItAndBringsTheMusicAndTouchesBack()
+    public void theFreeContinueShowsAnAdThenContinuesWithTheHeartsTheClockTheMusicAndTouchesBack()
     {
-        string crash = "collide " + car + " " + world + "Map/Cone 10";
-        string output = Play.inGame("click " + hud + "Start", "wait 0.5", crash, crash, crash, "wait 2", "click " + game + "HitContinue/Buttons/Free",
-            "click " + game + "HitContinue/Buttons/Abandon", "wait 1", "show");
-        Assert.Contains("Free\nAnalytics: event HitContinueForFree HitContinueForFree HitContinueForFree 1\nUnity Ads : Finished\nAudio: PlayMusic AmbianceMusic1\n", output);
+        string crash = "collide " + car + " " + world + "Map/Cone 10", free = "click " + game + "HitContinue/Buttons/Free";
+        string output = Play.inGame("click " + hud + "Start", "wait 0.5", crash, crash, crash, "wait 2", free, "wait 2", "show",
+            "wait 91", free, "wait 2", "show", "click " + hud + "Pause", "wait 1", "show");
+        string shown = "Free\nAnalytics: event HitContinueForFree HitContinueForFree HitContinueForFree 1\nUnity Ads : Finished\nAudio: PlayMusic AmbianceMusic1\n";
+        Assert.Equal(3, output.Split(new[] { shown }, System.StringSplitOptions.None).Length);
         Assert.DoesNotContain("dropped", output);
-        Assert.Contains("label " + game + "Fail/Title: level failed", Play.after(output, "show"));
+        string[] s = Shows.of(output);
+        // After a crash-out the hearts come back and the clock runs on from zero; after a time-over it starts again.
+        foreach (string hudShown in s.Take(2))
+        {
+            Assert.Contains("label " + hud + "Time: 01:28:", hudShown);
+            Assert.Contains("sprite " + hud + "Heart2: heart", hudShown);
+            Assert.DoesNotContain("HitContinue", hudShown);
+        }
+        Assert.Contains("sprite " + game + "Pause/Resume: play", s[2]);
     }
 }
 
