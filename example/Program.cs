@@ -90,7 +90,11 @@ public static class Program
                 target = find(rest, out tail);
                 target.transform.position = new Vector3(number(tail[0]), number(tail[1]), number(tail[2]));
                 if (tail.Length > 3)
-                    target.transform.eulerAngles = new Vector3(0, number(tail[3]), 0);
+                    target.transform.eulerAngles = new Vector3(tail.Length > 5 ? number(tail[4]) : 0, number(tail[3]), tail.Length > 5 ? number(tail[5]) : 0);
+                break;
+            case "speed":
+                target = find(rest, out tail);
+                target.GetComponent<Rigidbody>().velocity = new Vector3(number(tail[0]), number(tail[1]), number(tail[2]));
                 break;
             case "collide":
                 target = find(rest, out tail);
@@ -179,15 +183,23 @@ public static class Program
                 if (sprite != null && sprite.enabled)
                     Console.WriteLine("sprite " + pathOf(t) + ": " + sprite.spriteName);
             }
+        Console.WriteLine("lighting: ambient " + RenderSettings.ambientLight + ", skybox " + text(RenderSettings.skybox) + ", lightmaps " +
+            text(LightmapSettings.lightmaps == null ? null : LightmapSettings.lightmaps.Select(d => text(d.lightmapFar) + "/" + text(d.lightmapNear))));
     }
 
     static void showObject(GameObject go)
     {
         Console.WriteLine(pathOf(go.transform) + " active=" + go.activeInHierarchy + " position=" + go.transform.position +
-            " rotation=" + go.transform.eulerAngles);
+            " rotation=" + go.transform.eulerAngles + " scale=" + go.transform.localScale);
         foreach (Component c in go.GetComponents<Component>())
         {
             Console.WriteLine("  " + c.GetType().Name);
+            // The values that the game's scripts set on the engine's components.
+            if (c is Renderer)
+                foreach (Material m in ((Renderer)c).sharedMaterials)
+                    Console.WriteLine("    material = " + m.name + " color = " + m.color + " offset = " + m.GetTextureOffset("_MainTex"));
+            if (c is LensFlare)
+                Console.WriteLine("    brightness = " + text(((LensFlare)c).brightness));
             Type type = c.GetType();
             foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
                 if (f.DeclaringType.Namespace != "UnityEngine")

@@ -11,6 +11,8 @@ public static class Scenes
 
     public static void register()
     {
+        // The project's script execution order: the skins hold their wheels before PlayerCar.OnEnable reads them.
+        Engine.SetExecutionOrder(typeof(CarSkinElement), -1);
         Engine.RegisterScene("Preloader", () =>
         {
             managers(GameManager.GameType.Mobile);
@@ -73,8 +75,8 @@ public static class Scenes
         component<TransitionManager>(transitions).transitionPrefab = transitionPrefab(node("Prefabs", transitions, false));
         component<UnityAdsManager>(node("UnityAdsManager", null));
         CursorScript cursor = component<CursorScript>(node("CursorScript", null));
-        cursor.PointerCursor = new Texture2D(32, 32);
-        cursor.HoverCursor = new Texture2D(32, 32);
+        cursor.PointerCursor = new Texture2D(32, 32) { name = "pointer" };
+        cursor.HoverCursor = new Texture2D(32, 32) { name = "hover" };
         GameObject audio = node("AudioController", null);
         audio.AddComponent<AudioController>();
         UnityEngine.Object.DontDestroyOnLoad(audio);
@@ -435,8 +437,8 @@ public static class Scenes
         AmbientLight ambient = component<AmbientLight>(map);
         ambient.skyMat = material("sky");
         LightmapEnable lightmaps = component<LightmapEnable>(map);
-        lightmaps.lightmapFar = new Texture2D(64, 64);
-        lightmaps.lightmapNear = new Texture2D(64, 64);
+        lightmaps.lightmapFar = new Texture2D(64, 64) { name = "lightmap_far" };
+        lightmaps.lightmapNear = new Texture2D(64, 64) { name = "lightmap_near" };
         map.AddComponent<ColliderActivator>();
         renderer(map, "Ground").AddComponent<Collider>();
         GameObject track = renderer(map, "Track");
@@ -471,9 +473,12 @@ public static class Scenes
         policeCar.AddComponent<TrafficCarCollider>();
         PoliceLights lights = component<PoliceLights>(node("Lights", policeCar));
         lights.LightCurve = AnimationCurve.Linear(0, 0, 1, 1);
+        lights.LightCurve.postWrapMode = WrapMode.PingPong;
         lights.redFlare = node("Red", lights.gameObject).AddComponent<LensFlare>();
         lights.blueFlare = node("Blue", lights.gameObject).AddComponent<LensFlare>();
-        component<PoliceCircle>(renderer(policeCar, "Circle")).animCurve = AnimationCurve.Linear(0, 0, 1, 1);
+        PoliceCircle circle = component<PoliceCircle>(renderer(policeCar, "Circle"));
+        circle.animCurve = AnimationCurve.Linear(0, 0, 1, 1);
+        circle.animCurve.postWrapMode = WrapMode.Loop;
         GameObject hidden = renderer(map, "Roadworks");
         component<SetDisabledChildren>(map).childrenGameObjects = new[] { hidden };
 

@@ -206,7 +206,7 @@ public class SettingsStoreJobTests
         string settings = game + "Settings/";
         string output = Play.run(with(toGarage, "click " + garage + "Right", "click " + garage + "Buy",
             "click " + garage + "Play", "wait 3", "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Settings", "wait 1",
-            "click " + settings + "Music", "click " + settings + "Sound", "send " + settings + "Sensitivity set_value 0.25",
+            "click " + settings + "Music", "click " + settings + "Sound", "press " + settings + "Sensitivity", "drag 25 0", "release " + settings + "Sensitivity",
             "click " + settings + "Restore", "click " + settings + "Reset", "click " + settings + "Back", "wait 1",
             "click " + game + "Pause/Settings", "wait 1", "show " + settings + "Music", "show " + settings + "Sensitivity",
             "click " + settings + "Back", "wait 1", "click " + game + "Pause/Resume", "wait 1", "axis Horizontal 1", "show " + hud + "Controls",
@@ -217,8 +217,9 @@ public class SettingsStoreJobTests
         Assert.Contains("onTransactionsRestored True", output);
         string[] s = of(output);
         Assert.Contains("value = False", s[0]);
-        Assert.Contains("value = 0.25", s[1]);
-        Assert.Contains("steer = 0.4\n", s[2]);
+        // Dragged a quarter of its width right of its middle, the slider gives 0.75, and full lock steers 0.2 + 0.8 * 0.75.
+        Assert.Contains("value = 0.75", s[1]);
+        Assert.Contains("steer = 0.8\n", s[2]);
         // The car bought before the reset is for sale again.
         Assert.Contains("label " + garage + "Buy/Label: buy for 1", s[3]);
     }

@@ -47,14 +47,15 @@ public class ServiceJobTests
     [Fact]
     public void musicStartsButtonsClickTheGarageHasItsMusicAndPauseSilencesUntilRestored()
     {
-        string output = Play.run(with(toGarage, "send /SoundManager restoreMusic", "send /SoundManager pauseAllMusic", "send /SoundManager restoreMusic",
-            "click " + garage + "Play", "wait 3"));
+        string output = Play.run(with(toGarage, "send /SoundManager restoreMusic", "send /SoundManager pauseAllMusic", "send /SoundManager restoreMusic"));
         Assert.Contains("> wait 6\nAudio: SetCategoryVolume Music 1\nAudio: SetCategoryVolume Sound 1\nAudio: PlayMusic AmbianceMusic1\n", output);
         Assert.Contains("> click " + menu + "Play\nAudio: Play Click\n", output);
         Assert.Contains("> wait 3\nAudio: Play GarageMusic\n", output);
         Assert.Contains("restoreMusic\n> send /SoundManager pauseAllMusic\nAudio: SetCategoryVolume Music 0\nAudio: SetCategoryVolume Sound 0\n" +
             "> send /SoundManager restoreMusic\nAudio: SetCategoryVolume Music 1\nAudio: SetCategoryVolume Sound 1\n", output);
-        Assert.Contains("Audio: Stop GarageMusic fade 0.4", Play.after(output, "click " + garage + "Play"));
+        // Quitting from the garage stops its music while the sound device is still there.
+        Assert.Contains("Audio: Stop GarageMusic fade 0.4", Play.after(output, "send /SoundManager restoreMusic"));
+        Assert.DoesNotContain("Error", output);
     }
 
     [Fact]
@@ -134,6 +135,9 @@ public class PlayAidJobTests
         Assert.Contains("sprite " + hud + "Minimap/ParkIcon: icon_park", screen);
         Assert.DoesNotContain("CheckIcon", screen);
         Assert.DoesNotContain("Tutorial", screen);
+        string desktop = Play.runWith("--platform desktop", Play.newPrefs(), null, Play.toTitle, "hover " + menu + "Play", "wait 0.1",
+            "hover " + menu + "Background", "wait 0.1");
+        Assert.Contains("> hover " + menu + "Play\n> wait 0.1\nCursor: hover\n> hover " + menu + "Background\n> wait 0.1\nCursor: pointer\n", desktop);
     }
 
     [Fact]
@@ -163,12 +167,15 @@ public class LookJobTests
     [Fact]
     public void theBoughtSkinItsLooksAndTheMapPropsShowAndResetWithTheLevel()
     {
-        const string skin = car + "/Car1", map = world + "Map", spot = "show " + world + "Levels/Level00/CheckPoint";
+        const string skin = car + "/Car1", map = world + "Map", spot = "show " + world + "Levels/Level00/CheckPoint", flip = "move " + car + " 5 0 5 0 0 180",
+            police = map + "/Police/PoliceCar/Lights/Red";
         string output = Play.run(with(toGarage, "click " + garage + "Right", "click " + garage + "Buy", "click " + garage + "Play", "wait 3",
-            "show " + skin, "show " + map + "/Windmill", "wait 0.5", "show " + map + "/Windmill", "move " + skin + "/Wheels/WheelFL 0 0 0 45", "wait 0.1",
+            "show " + car, "show " + skin, "show " + map + "/Windmill", "wait 0.5", "show " + map + "/Windmill", "move " + skin + "/Wheels/WheelFL 0 0 0 45", "wait 0.1",
             "show " + skin + "/Wheels/Spare", "send " + skin + " setMaterial 2", "show " + skin + "/SpotLight", "show " + map + "/Roadworks",
             "move " + map + "/Cone 40 0 40", "click " + hud + "Start", "move " + car + " 0 0 30", "wait 1", spot,
-            "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Restart", "wait 2", spot, "show " + map + "/Cone"));
+            "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Restart", "wait 2", spot, "show " + map + "/Cone",
+            flip, "wait 3.5", "show " + car, flip, "speed " + car + " 0 0 5", "wait 4", "show " + car, "speed " + car + " 0 0 10", "wait 1",
+            "show " + map + "/Track", "show " + police, "wait 5.25", "show " + police, "show"));
         Assert.Contains("Car1 active=True", output);
         MatchCollection turns = Regex.Matches(output, "Windmill active=True .*");
         Assert.NotEqual(turns[0].Value, turns[1].Value);
@@ -179,6 +186,18 @@ public class LookJobTests
         string restarted = Play.after(output, "wait 2");
         Assert.Contains("CheckPoint active=True", restarted);
         Assert.Contains("Cone active=True position=(5.0, 0.0, 10.0)", restarted);
+        // The first play already has the skin's wheels and centre of mass.
+        string firstPlay = output.Substring(0, output.IndexOf("> show " + skin));
+        Assert.Contains("allWheels = [WheelFL, WheelFR, WheelBL, WheelBR]", firstPlay);
+        Assert.Contains("centerOfMass = COG", firstPlay);
+        // Flipped and still for 3 s the car is righted a unit up; flipped and moving it is not.
+        Assert.Contains("PlayerCar active=True position=(5.0, 1.0, 5.0) rotation=(0.0, 0.0, 0.0)", restarted);
+        Assert.Contains("PlayerCar active=True position=(5.0, 0.0, 5.0) rotation=(0.0, 0.0, 180.0)", restarted);
+        // The track scrolls by half the forward speed: 5 for 4 s, then 10 for 1 s.
+        Assert.Contains("offset = (15.0, 0.0)", restarted);
+        MatchCollection flashes = Regex.Matches(restarted, "brightness = .*");
+        Assert.NotEqual(flashes[0].Value, flashes[1].Value);
+        Assert.Contains("lighting: ambient RGBA(1.000, 1.000, 1.000, 1.000), skybox sky, lightmaps [lightmap_far/lightmap_near]", restarted);
     }
 
     [Fact]

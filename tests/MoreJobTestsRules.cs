@@ -103,23 +103,22 @@ public class MoreRuleTests
     {
         GameObject button = inactive(typeof(UISprite), typeof(UIButton)), picture = inactive(typeof(UISprite)), go = inactive(typeof(CursorScript));
         CursorScript cursor = go.GetComponent<CursorScript>();
-        cursor.PointerCursor = new Texture2D(8, 8);
-        cursor.HoverCursor = new Texture2D(8, 8);
-        Func<GameObject, Texture2D> over = hovered =>
+        cursor.PointerCursor = new Texture2D(8, 8) { name = "pointer" };
+        cursor.HoverCursor = new Texture2D(8, 8) { name = "hover" };
+        Func<GameObject, string> over = hovered => printed(() =>
         {
             UICamera.hoveredObject = hovered;
             Engine.Step();
-            return Cursor.current;
-        };
+        });
         try
         {
             Application.SetPlatform("desktop");
             go.SetActive(true);
-            Assert.Same(cursor.PointerCursor, over(null));
-            Assert.Same(cursor.HoverCursor, over(button));
-            Assert.Same(cursor.PointerCursor, over(picture));
+            Assert.Contains("Cursor: pointer", over(null));
+            Assert.Contains("Cursor: hover", over(button));
+            Assert.Contains("Cursor: pointer", over(picture));
             Application.SetPlatform("mobile");
-            Assert.Same(cursor.PointerCursor, over(button));
+            Assert.DoesNotContain("Cursor", over(button));
         }
         finally
         {

@@ -77,4 +77,19 @@ public class UIProgressBar : MonoBehaviour
     void Start() { mStarted = true; }
 }
 
-public class UISlider : UIProgressBar { }
+// A press on the slider and a drag along it set its value from the touch's place over the widget's width:
+// 0 at its left edge, 1 at its right.
+public class UISlider : UIProgressBar
+{
+    void OnPress(bool isDown) { if (isDown) follow(); }
+
+    void OnDrag(Vector2 delta) { follow(); }
+
+    void follow()
+    {
+        Camera cam = NGUITools.FindCameraForLayer(gameObject.layer);
+        Bounds b = GetComponent<UIWidget>().CalculateBounds();
+        float left = cam.WorldToScreenPoint(transform.TransformPoint(b.min)).x, right = cam.WorldToScreenPoint(transform.TransformPoint(b.max)).x;
+        value = (UICamera.currentTouch.pos.x - left) / (right - left);
+    }
+}

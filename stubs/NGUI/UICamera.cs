@@ -76,11 +76,12 @@ public class UICamera : MonoBehaviour
         Send(go, "OnPress", down);
     }
 
-    // Moves the touch while something is held down.
+    // Moves the touch while something is held down, and sends OnDrag(delta) to it.
     public static bool Drag(float dx, float dy)
     {
         if (currentTouch.pressed == null) return false;
         currentTouch.pos += new Vector2(dx, dy);
+        Send(currentTouch.pressed, "OnDrag", new Vector2(dx, dy));
         return true;
     }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -18,6 +19,7 @@ namespace UnityEngine
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<PendingDestroy> doomed = new List<PendingDestroy>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
         static string sceneToLoad;
         static AsyncOperation sceneOp;
         static double gameTime, fixedTime;
@@ -120,12 +122,18 @@ namespace UnityEngine
             if (!c.awoken) { c.awoken = true; Call(c, "Awake"); }
             if (!c.destroyed && c.isOn && !c.enabledCalled && c.gameObject.activeInHierarchy) { c.enabledCalled = true; Call(c, "OnEnable"); }
         }
-        // Awake and OnEnable down the tree, parents first, in order.
+        // The project's script execution order: when a tree wakes, scripts of a lower order wake first; others are at 0.
+        public static void SetExecutionOrder(Type script, int order) { executionOrder[script] = order; }
+
+        // Awake and OnEnable down the tree, parents first, in order, by the scripts' execution order.
         internal static void WakeTree(GameObject go)
         {
             if (suspend > 0 || !go.activeInHierarchy) return;
-            foreach (Component c in go.components.ToArray()) WakeComponent(c);
-            foreach (Transform child in go.transform.children.ToArray()) WakeTree(child.gameObject);
+            var all = new List<GameObject>();
+            Collect(go, all);
+            int order;
+            foreach (Component c in all.SelectMany(g => g.components.ToArray()).OrderBy(c => executionOrder.TryGetValue(c.GetType(), out order) ? order : 0))
+                WakeComponent(c);
         }
         static void SleepTree(GameObject go)
         {
@@ -352,10 +360,12 @@ namespace UnityEngine
             foreach (GameObject root in roots.ToArray()) WakeTree(root);
         }
 
-        // OnApplicationQuit to the components, then everything is torn down as the engine does.
+        // OnApplicationQuit to the components, then everything is torn down as the engine does: the scene's objects
+        // before those kept by DontDestroyOnLoad.
         public static void Quit()
         {
             Broadcast("OnApplicationQuit");
+            foreach (GameObject root in roots.ToArray()) if (!root.keepOnLoad) DestroyNow(root);
             foreach (GameObject root in roots.ToArray()) DestroyNow(root);
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Input and Cursor: axes, keys and tilt set from outside (the console); the cursor remembered.
+// Stand-in for the Unity engine's Input and Cursor: axes, keys and tilt set from outside (the console); the cursor printed by its texture's name.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -25,10 +25,9 @@ namespace UnityEngine
 
     public static class Cursor
     {
-        public static Texture2D current { get; private set; }
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
         {
-            current = texture;
+            System.Console.WriteLine("Cursor: " + texture.name);
         }
     }
 }

@@ -61,11 +61,15 @@ namespace UnityEngine
         }
     }
 
-    // Keys joined by cubic Hermite pieces using their tangents; clamped outside the first and last key.
+    public enum WrapMode { Clamp = 1, Loop = 2, PingPong = 4 }
+
+    // Keys joined by cubic Hermite pieces using their tangents; clamped before the first key, and after the last
+    // clamped, looped or played back and forth by postWrapMode.
     [Serializable]
     public class AnimationCurve
     {
         public Keyframe[] keys;
+        public WrapMode postWrapMode = WrapMode.Clamp;
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
@@ -77,6 +81,11 @@ namespace UnityEngine
         public float Evaluate(float time)
         {
             if (keys.Length == 0) return 0f;
+            float start = keys[0].time, length = keys[keys.Length - 1].time - start;
+            if (time > start + length && length > 0f && postWrapMode == WrapMode.Loop)
+                time = start + Mathf.Repeat(time - start, length);
+            else if (time > start + length && length > 0f && postWrapMode == WrapMode.PingPong)
+                time = start + length - Mathf.Abs(Mathf.Repeat(time - start, 2f * length) - length);
             if (time <= keys[0].time) return keys[0].value;
             if (time >= keys[keys.Length - 1].time) return keys[keys.Length - 1].value;
             int i = 1;

@@ -54,6 +54,7 @@ namespace UnityEngine
             get { for (int i = 0; i < mats.Length; i++) Own(i); return (Material[])mats.Clone(); }
             set { mats = (Material[])value.Clone(); }
         }
+        public Material[] sharedMaterials { get { return (Material[])mats.Clone(); } }
         Material Own(int i)
         {
             if (own == null) own = new List<Material>();
