@@ -100,7 +100,7 @@ public static class Program
                 target = find(rest, out tail);
                 GameObject other = find(string.Join(" ", tail), out tail);
                 target.SendMessage("OnCollisionEnter", new Collision(target.GetComponentInChildren<Collider>(), other.GetComponentInChildren<Collider>(),
-                    new Vector3(0, 0, number(tail[0])), other.transform.position), SendMessageOptions.DontRequireReceiver);
+                    new Vector3(0, 0, number(tail[0]))), SendMessageOptions.DontRequireReceiver);
                 break;
             case "send":
                 target = find(rest, out tail);

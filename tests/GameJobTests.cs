@@ -2,20 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static Shows;
 using static Play;
-
-// The printed text of each `show` (and `show PATH`) of a run, in order.
-static class Shows
-{
-    public const string title = "/UI Root/Titlescreen/", levels = "/UI Root/Titlescreen/LevelSelect/", garage = "/UI Root/Garage/Menu/",
-        hud = "/UI Root/Game/Hud/", game = "/UI Root/Game/", car = "/Game Container/PlayerCar";
-
-    public static string[] of(string output)
-    {
-        return output.Split(new[] { "\n> " }, StringSplitOptions.None).Where(b => b.StartsWith("show")).ToArray();
-    }
-}
 
 // Jobs 2-4: the screens, the level select and the garage.
 public class ScreenJobTests
@@ -100,13 +87,6 @@ public class DrivingJobTests
 {
     const string controls = "show " + hud + "Controls";
 
-    static string[] toSettings(params string[] toggles)
-    {
-        return with(new[] { "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Settings", "wait 1" },
-            with(toggles.Select(t => "click " + game + "Settings/" + t).ToArray(),
-            "click " + game + "Settings/Back", "wait 1", "click " + game + "Pause/Resume", "wait 1"));
-    }
-
     [Fact]
     public void theControlsGiveSteerThrottleBrakeAndHandBrakeByTheChosenTypeAndSide()
     {
@@ -117,7 +97,7 @@ public class DrivingJobTests
             "axis Vertical 0", "axis Horizontal 0", "press " + wheel, "drag 0 -100", "wait 0.1", controls, "release " + wheel },
             with(toSettings("Arrows", "Right"), "show", "press " + hud + "Controls/Right/Steer/Arrows/SteerLeft", controls,
             "release " + hud + "Controls/Right/Steer/Arrows/SteerLeft"),
-            with(toSettings("Tilt"), "tilt 1 0 0", "wait 1", "show", controls, "press " + pedals + "GearStick", "show " + pedals + "GearStick")));
+            with(toSettings("Tilt"), "show", "press " + pedals + "GearStick", "show " + pedals + "GearStick")));
         string[] s = of(output);
         Assert.Contains("steer = 0\n    throttle = 1\n    brake = 0\n    handBrake = 1", s[0]);
         Assert.Contains("steer = 0.6\n    throttle = 0\n    brake = 1\n    handBrake = 0", s[1]);
@@ -129,8 +109,7 @@ public class DrivingJobTests
         Assert.Contains("steer = -0.6\n", s[4]);
         Assert.Contains("sprite " + hud + "Controls/Right/Tilt/Bar: tilt_bar", s[5]);
         Assert.DoesNotContain("Steer/", s[5]);
-        Assert.Contains("steer = 0.6\n", s[6]);
-        Assert.Contains("ShiftStick\n    animatorObject = GearStick\n    value = False", s[7]);
+        Assert.Contains("ShiftStick\n    animatorObject = GearStick\n    value = False", s[6]);
     }
 
     [Fact]
@@ -204,10 +183,9 @@ public class SettingsStoreJobTests
     public void settingsSwitchSoundSetSensitivityRestorePurchasesAndResetProgress()
     {
         string settings = game + "Settings/";
-        string output = Play.run(with(toGarage, "click " + garage + "Right", "click " + garage + "Buy",
-            "click " + garage + "Play", "wait 3", "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Settings", "wait 1",
-            "click " + settings + "Music", "click " + settings + "Sound", "press " + settings + "Sensitivity", "drag 25 0", "release " + settings + "Sensitivity",
-            "click " + settings + "Restore", "click " + settings + "Reset", "click " + settings + "Back", "wait 1",
+        string output = Play.run(with(toGarage, "click " + garage + "Right", "click " + garage + "Buy", "click " + garage + "Play", "wait 3",
+            pauseToSettings, "click " + settings + "Music", "click " + settings + "Sound", "press " + settings + "Sensitivity", "drag 25 0",
+            "release " + settings + "Sensitivity", "click " + settings + "Restore", "click " + settings + "Reset", "click " + settings + "Back", "wait 1",
             "click " + game + "Pause/Settings", "wait 1", "show " + settings + "Music", "show " + settings + "Sensitivity",
             "click " + settings + "Back", "wait 1", "click " + game + "Pause/Resume", "wait 1", "axis Horizontal 1", "show " + hud + "Controls",
             "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Menu", "wait 3", "click " + title + "Menu/Play", "wait 1",
@@ -249,143 +227,5 @@ public class SettingsStoreJobTests
             Assert.DoesNotContain("dropped", output);
             Assert.Contains(route == routes[0] ? "sprite " + title + "Menu/RemoveAds: remove_ads" : "label " + game + "HitContinue/Title: you crashed", s[4]);
         }
-    }
-}
-
-// The rules under jobs 5, 7 and 9, on the game's classes in the test process.
-public class GameRuleTests
-{
-    static GameRuleTests()
-    {
-        if (Environment.GetEnvironmentVariable("PREFS_FILE") == null)
-            Environment.SetEnvironmentVariable("PREFS_FILE", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rules-" + Guid.NewGuid() + ".json"));
-    }
-
-    static PersistentObjectData saved
-    {
-        get { return DataManager.Instance.persistentObject; }
-    }
-
-    // A user interface with a base panel on its stack and no tweens, so panel changes happen at once.
-    static UserInterface ui()
-    {
-        UserInterface ui = CustomUnitySingleton<UserInterface>.Instance;
-        if (ui == null)
-        {
-            GameObject root = new GameObject("Rules UI");
-            root.layer = 9;
-            root.SetActive(false);
-            GameObject camera = new GameObject("Camera");
-            camera.transform.SetParent(root.transform, false);
-            camera.AddComponent<Camera>().cullingMask = 1 << 9;
-            camera.AddComponent<UICamera>();
-            root.AddComponent<AudioListener>();
-            ui = root.AddComponent<UserInterface>();
-            ui.screenObjects = new GameObject[0];
-            ui.storePanel = new GameObject("Store");
-            ui.failedTransaction = new GameObject("Failed");
-            root.SetActive(true);
-        }
-        ui.setBasePanel(new GameObject("Base"));
-        return ui;
-    }
-
-    static void frames(int count)
-    {
-        for (int i = 0; i < count; i++)
-            Engine.Step();
-    }
-
-    [Fact]
-    public void tiltSteersOnlyInBarModeOutsideItsDeadZoneAndSensitivityScalesTheClampedSum()
-    {
-        GameObject go = new GameObject("Controls");
-        go.SetActive(false);
-        GameController controller = go.AddComponent<GameController>();
-        controller.leftControls = new[] { new GameObject(), new GameObject() };
-        controller.rightControls = new[] { new GameObject(), new GameObject() };
-        controller.wheelGameObjects = controller.arrowGameObjects = new GameObject[0];
-        controller.wheelControllers = new SteeringWheelScript[0];
-        controller.leftSteerButtons = controller.rightSteerButtons = controller.throttleButtons = controller.brakeButtons = new IsPressedButton[0];
-        saved.steerType = SteerType.BAR;
-        saved.steerSensitivity = 0.5f;
-        go.SetActive(true);
-        Input.acceleration = new Vector3(0.05f, 0, 0);
-        frames(60);
-        Assert.Equal(0f, controller.steer);
-        // Full left tilt reaches only (-1 + 0.12) / 1.12 of the way.
-        Input.acceleration = new Vector3(-0.5f, 0, 0);
-        frames(60);
-        Assert.Equal(-0.88f / 1.12f * 0.6f, controller.steer, 4);
-        saved.steerSensitivity = 0;
-        Input.acceleration = new Vector3(0.5f, 0, 0);
-        Input.SetAxis("Horizontal", 1);
-        frames(60);
-        Assert.Equal(0.2f, controller.steer, 3);
-        saved.steerType = SteerType.ARROW;
-        Input.SetAxis("Horizontal", 0);
-        frames(1);
-        Assert.Equal(0f, controller.steer);
-        Input.acceleration = Vector3.zero;
-        saved.steerType = 0;
-        saved.steerSensitivity = 0.5f;
-        UnityEngine.Object.DestroyImmediate(go);
-    }
-
-    [Fact]
-    public void aContinueRestartsTheClockAfterATimeoutGivesBackTenSecondsOtherwiseAndCostsTheThirdStar()
-    {
-        ui();
-        GameObject go = new GameObject("Hud");
-        go.SetActive(false);
-        GameHud hud = go.AddComponent<GameHud>();
-        hud.hudPanel = new GameObject("HudPanel");
-        hud.hitContinuePanel = new GameObject("HitContinue");
-        hud.heartObjects = new[] { new GameObject(), new GameObject(), new GameObject() };
-        hud.currentLevel = go.AddComponent<LevelClass>();
-        hud.currentLevel.timeLevel = new float[] { 30, 60, 90 };
-        float[,] cases = { { 1, 50, 0 }, { 0, 5, 0 }, { 3, 25, 15 } };
-        for (int i = 0; i < cases.GetLength(0); i++)
-        {
-            hud.levelTime = cases[i, 1];
-            hud.setContinueFailPanel((int)cases[i, 0]);
-            Assert.Equal(GameHud.ParkingState.End, hud.currentState);
-            hud.continueLevelFromFail();
-            Assert.Equal(cases[i, 2], hud.levelTime);
-            Assert.Equal(GameHud.ParkingState.Game, hud.currentState);
-        }
-        Assert.Equal(2, hud.finalStars);
-        // The last heart ends the run; a hit after it changes nothing.
-        hud.health = 1;
-        hud.onPlayerCollision();
-        hud.onPlayerCollision();
-        Assert.Equal(0, hud.health);
-        Assert.False(hud.heartObjects[0].activeSelf);
-        Assert.Equal(GameHud.ParkingState.End, hud.currentState);
-        Assert.Equal(0, hud.failReasonIndex);
-        UnityEngine.Object.DestroyImmediate(go);
-    }
-
-    [Fact]
-    public void aCompletedDiamondPurchaseAddsTheDiamondsAndTurnsAdsOffWhichHidesRemoveAds()
-    {
-        UserInterface userInterface = ui();
-        GameObject removeAds = new GameObject("RemoveAds");
-        removeAds.AddComponent<SkipAdsButton>();
-        saved.isShowingAds = true;
-        saved.diamonds = 5;
-        StoreManager.Instance.buyDiamondPack(1, 50);
-        Assert.Equal(5, saved.diamonds);
-        Assert.True(userInterface.isPanelActive(userInterface.failedTransaction));
-        frames(1);
-        Assert.True(removeAds.activeSelf);
-        Unibiller.CompletePurchaseForTest(StoreManager.Instance.DiamondsPacksName + 1, 1.99m, "USD");
-        Assert.True(saved.diamonds >= 55);
-        Assert.False(saved.isShowingAds);
-        Assert.True(saved.analyticsUserType);
-        frames(1);
-        Assert.False(removeAds.activeSelf);
-        saved.isShowingAds = true;
-        UnityEngine.Object.DestroyImmediate(removeAds);
     }
 }

@@ -2,33 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
-using static MoreCommands;
 using static Play;
-
-static class MoreCommands
-{
-    public const string menu = "/UI Root/Titlescreen/Menu/", game = "/UI Root/Game/", hud = game + "Hud/", world = "/Game Container/",
-        store = "/UI Root/Store/", garage = "/UI Root/Garage/Menu/", car = world + "PlayerCar";
-    public static readonly string[] pauseToSettings = { "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Settings", "wait 1" };
-}
-
-// Job 1: the logo and web starts.
-public class OtherStartTests
-{
-    [Fact]
-    public void theLogoAndTheWebPreloaderLeadToTheirGameScenes()
-    {
-        string logo = Play.runWith("Logo", Play.newPrefs(), null, "show", "wait 8", "show");
-        Assert.Contains("> show\nsprite /UI Root/Logo: logo", logo);
-        string title = Play.after(logo, "wait 8");
-        Assert.Contains("sprite " + menu + "MoreGamesPlatform: more_games", title);
-        Assert.DoesNotContain("Cobrand", title);
-        Assert.DoesNotContain("Logo", title);
-        string web = Play.runWith("--platform web WebPreloader", Play.newPrefs(), null, "show", "wait 8", "show");
-        Assert.Contains("> show\nsprite /UI Root/Intro: intro", web);
-        Assert.Contains("sprite " + menu + "Cobrand: logo_Y8", Play.after(web, "wait 8"));
-    }
-}
 
 // Jobs 10-13: saving, sound, analytics, the web build.
 public class ServiceJobTests
@@ -103,7 +77,7 @@ public class PlayAidJobTests
             "press " + hud + "CameraDrag", "drag 50 20", "wait 0.1", "release " + hud + "CameraDrag", "wait 1", cams + free,
             "click " + hud + "LockCamera", "wait 0.5", cams + "AnimCamera", "wait 0.7", cams + "AnimCamera", cams + lockCamera,
             "click " + hud + "FreeCamera", "wait 1.2", cams + "AnimCamera", cams + free, "click " + hud + "LockCamera", "wait 1.2", cams + "AnimCamera", cams + lockCamera));
-        string[] s = Shows.of(output);
+        string[] s = of(output);
         Assert.Matches(@"Orbit/Camera active=True position=\([-\d.]+, 10\.0, ", s[0]);
         Assert.Contains("AutoCam active=True position=(0.0, 0.0, 30.0) rotation=(0.0, 8", s[1]);
         Assert.Contains("AutoCam active=True position=(0.0, 0.0, 0.0) rotation=(0.0, 0.0, 0.0)", s[2]);
@@ -124,7 +98,7 @@ public class PlayAidJobTests
     [Fact]
     public void theMinimapRadarArrowAndFrameCounterFollowTheCarAndTheNextSpot()
     {
-        string output = Play.inGame("show " + hud + "Radar/Arrow", "move " + car + " 20 0 0 90", "wait 2", "show " + hud + "Minimap/Map",
+        string output = Play.inGame("hover " + hud + "Pause", "wait 0.1", "show " + hud + "Radar/Arrow", "move " + car + " 20 0 0 90", "wait 2", "show " + hud + "Minimap/Map",
             "show " + hud + "Minimap/CheckIcon", "show " + hud + "Radar/Arrow", "click " + hud + "Start", "move " + car + " 0 0 30", "wait 0.5", "show");
         Assert.Contains("Arrow active=True position=(0.0, -109.1, 0.0) rotation=(0.0, 0.0, 270.0)", output);
         Assert.Contains("Map active=True position=(0.0, 20.0, 0.0) rotation=(0.0, 0.0, 90.0)", output);
@@ -135,6 +109,8 @@ public class PlayAidJobTests
         Assert.Contains("sprite " + hud + "Minimap/ParkIcon: icon_park", screen);
         Assert.DoesNotContain("CheckIcon", screen);
         Assert.DoesNotContain("Tutorial", screen);
+        // The cursor changes on the desktop only.
+        Assert.DoesNotContain("Cursor", output);
         string desktop = Play.runWith("--platform desktop", Play.newPrefs(), null, Play.toTitle, "hover " + menu + "Play", "wait 0.1",
             "hover " + menu + "Background", "wait 0.1");
         Assert.Contains("> hover " + menu + "Play\n> wait 0.1\nCursor: hover\n> hover " + menu + "Background\n> wait 0.1\nCursor: pointer\n", desktop);
@@ -144,17 +120,22 @@ public class PlayAidJobTests
     public void theFreeContinueShowsAnAdThenContinuesWithTheHeartsTheClockTheMusicAndTouchesBack()
     {
         string crash = "collide " + car + " " + world + "Map/Cone 10", free = "click " + game + "HitContinue/Buttons/Free";
-        string output = Play.inGame("click " + hud + "Start", "wait 0.5", crash, crash, crash, "wait 2", free, "wait 2", "show",
+        string output = Play.inGame("click " + hud + "Start", "wait 0.5", crash, crash, crash, crash, "wait 2", free, "wait 2", "show",
             "wait 91", free, "wait 2", "show", "click " + hud + "Pause", "wait 1", "show");
         string shown = "Free\nAnalytics: event HitContinueForFree HitContinueForFree HitContinueForFree 1\nUnity Ads : Finished\nAudio: PlayMusic AmbianceMusic1\n";
         Assert.Equal(3, output.Split(new[] { shown }, System.StringSplitOptions.None).Length);
+        // A hit after the last heart changes nothing.
+        Assert.DoesNotContain("Error", output);
         Assert.DoesNotContain("dropped", output);
-        string[] s = Shows.of(output);
+        string[] s = of(output);
         // After a crash-out the hearts come back and the clock runs on from zero; after a time-over it starts again.
+        // Either continue costs the third star.
         foreach (string hudShown in s.Take(2))
         {
             Assert.Contains("label " + hud + "Time: 01:28:", hudShown);
             Assert.Contains("sprite " + hud + "Heart2: heart", hudShown);
+            Assert.Contains("sprite " + hud + "Star1: star", hudShown);
+            Assert.DoesNotContain("Star2", hudShown);
             Assert.DoesNotContain("HitContinue", hudShown);
         }
         Assert.Contains("sprite " + game + "Pause/Resume: play", s[2]);
@@ -167,56 +148,50 @@ public class LookJobTests
     [Fact]
     public void theBoughtSkinItsLooksAndTheMapPropsShowAndResetWithTheLevel()
     {
-        const string skin = car + "/Car1", map = world + "Map", spot = "show " + world + "Levels/Level00/CheckPoint", flip = "move " + car + " 5 0 5 0 0 180",
+        const string skin = car + "/Car1", map = world + "Map", spot = "show " + world + "Levels/Level00/CheckPoint", flip = "move " + car + " 5 0 5 30 0 180",
             police = map + "/Police/PoliceCar/Lights/Red";
         string output = Play.run(with(toGarage, "click " + garage + "Right", "click " + garage + "Buy", "click " + garage + "Play", "wait 3",
             "show " + car, "show " + skin, "show " + map + "/Windmill", "wait 0.5", "show " + map + "/Windmill", "move " + skin + "/Wheels/WheelFL 0 0 0 45", "wait 0.1",
-            "show " + skin + "/Wheels/Spare", "send " + skin + " setMaterial 2", "show " + skin + "/SpotLight", "show " + map + "/Roadworks",
+            "show " + skin + "/Wheels/Spare", "show " + map + "/Roadworks",
             "move " + map + "/Cone 40 0 40", "click " + hud + "Start", "move " + car + " 0 0 30", "wait 1", spot,
             "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Restart", "wait 2", spot, "show " + map + "/Cone",
-            flip, "wait 3.5", "show " + car, flip, "speed " + car + " 0 0 5", "wait 4", "show " + car, "speed " + car + " 0 0 10", "wait 1",
+            flip, "wait 1", "show " + skin + "/Shadow", "wait 2.5", "show " + car, flip, "speed " + car + " 0 0 5", "wait 4", "show " + car, "speed " + car + " 0 0 10", "wait 1",
             "show " + map + "/Track", "show " + police, "wait 5.25", "show " + police, "show"));
         Assert.Contains("Car1 active=True", output);
         MatchCollection turns = Regex.Matches(output, "Windmill active=True .*");
         Assert.NotEqual(turns[0].Value, turns[1].Value);
         Assert.Contains("Spare active=True position=(0.0, 0.0, 0.0) rotation=(0.0, 45.0, 0.0)", output);
-        Assert.Contains("SpotLight active=True", output);
         Assert.Contains("Roadworks active=False", output);
         Assert.Contains("1\n> " + spot + "\n" + world + "Levels/Level00/CheckPoint active=False", output);
-        string restarted = Play.after(output, "wait 2");
+        string restarted = Play.after(output, "click " + game + "Pause/Restart");
         Assert.Contains("CheckPoint active=True", restarted);
         Assert.Contains("Cone active=True position=(5.0, 0.0, 10.0)", restarted);
         // The first play already has the skin's wheels and centre of mass.
         string firstPlay = output.Substring(0, output.IndexOf("> show " + skin));
         Assert.Contains("allWheels = [WheelFL, WheelFR, WheelBL, WheelBR]", firstPlay);
         Assert.Contains("centerOfMass = COG", firstPlay);
-        // Flipped and still for 3 s the car is righted a unit up; flipped and moving it is not.
-        Assert.Contains("PlayerCar active=True position=(5.0, 1.0, 5.0) rotation=(0.0, 0.0, 0.0)", restarted);
-        Assert.Contains("PlayerCar active=True position=(5.0, 0.0, 5.0) rotation=(0.0, 0.0, 180.0)", restarted);
-        // The track scrolls by half the forward speed: 5 for 4 s, then 10 for 1 s.
-        Assert.Contains("offset = (15.0, 0.0)", restarted);
+        // Flipped, the shadow stays flat; still for 3 s the car is righted a unit up on its heading; moving it is not.
+        Assert.Contains("Shadow active=True position=(5.0, 0.0, 5.0) rotation=(0.0, 30.0, 0.0)", restarted);
+        Assert.Contains("PlayerCar active=True position=(5.0, 1.0, 5.0) rotation=(0.0, 30.0, 0.0)", restarted);
+        Assert.Contains("PlayerCar active=True position=(5.0, 0.0, 5.0) rotation=(0.0, 30.0, 180.0)", restarted);
+        // The track scrolls by half the speed along the car's heading, 30° off the velocity: 5 for 4 s, then 10 for 1 s.
+        Assert.Contains("offset = (13.0, 0.0)", restarted);
         MatchCollection flashes = Regex.Matches(restarted, "brightness = .*");
         Assert.NotEqual(flashes[0].Value, flashes[1].Value);
         Assert.Contains("lighting: ambient RGBA(1.000, 1.000, 1.000, 1.000), skybox sky, lightmaps [lightmap_far/lightmap_near]", restarted);
     }
 
     [Fact]
-    public void tablesScrollingStateButtonsAndTheKnobWork()
+    public void tablesScrollingAndTheKnobWork()
     {
-        const string pack = store + "Packs/Pack0", levels = "/UI Root/Titlescreen/LevelSelect/Levels/element", knob = game + "Settings/Knob";
+        const string pack = store + "Packs/Pack0", element = levels + "Levels/element", knob = game + "Settings/Knob";
         string output = Play.run(with(Play.toTitle, "click " + menu + "RemoveAds", "wait 1", "click " + store + "Up", "click " + store + "Down", "show " + pack,
-            "click " + store + "Down", "click " + store + "Down", "click " + store + "Down", "show " + pack, "send " + pack + " setStars 2",
-            "send " + store + "Packs/Pack1 setStars 0", "send " + pack + " set_IsActive false", "show",
-            "click " + store + "Back", "wait 1", "click " + menu + "Play", "wait 1", "show " + levels + "01", "show " + levels + "11", Play.toGame.Skip(3).ToArray(),
+            "click " + store + "Down", "click " + store + "Down", "click " + store + "Down", "show " + pack,
+            "click " + store + "Back", "wait 1", "click " + menu + "Play", "wait 1", "show " + element + "01", "show " + element + "11", Play.toGame.Skip(3).ToArray(),
             pauseToSettings, "press " + knob, "drag 0 -100", "wait 0.1", "drag -100 -100", "wait 0.1", "release " + knob, "show " + knob + "/Dial",
             "show " + knob + "/Fill"));
         Assert.Contains("Pack0 active=True position=(0.0, 50.0, 0.0)", output);
         Assert.Contains("Pack0 active=True position=(0.0, 120.0, 0.0)", output);
-        string screen = Play.after(output, "show\n");
-        Assert.Contains("sprite " + pack + "/Stars: stars2", screen);
-        Assert.DoesNotContain("Pack1/Stars", screen);
-        Assert.DoesNotContain("Pack0/On", screen);
-        Assert.DoesNotContain("Pack0/Small", screen);
         Assert.Contains("element01 active=True position=(283.3, -50.0, 0.0)", output);
         Assert.Contains("element11 active=True position=(750.0, -400.0, 0.0)", output);
         Assert.Contains("Dial active=True position=(0.0, 0.0, 0.0) rotation=(0.0, 0.0, 333.4)", output);

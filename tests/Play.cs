@@ -7,15 +7,27 @@ using System.Linq;
 // printed.
 static class Play
 {
+    public const string title = "/UI Root/Titlescreen/", menu = title + "Menu/", levels = title + "LevelSelect/", garage = "/UI Root/Garage/Menu/",
+        game = "/UI Root/Game/", hud = game + "Hud/", store = "/UI Root/Store/", world = "/Game Container/", car = world + "PlayerCar";
+
     // From the preloader to the title screen.
     public const string toTitle = "wait 6";
 
     // From the preloader through level select to the garage of the first level.
-    public static readonly string[] toGarage = { toTitle, "click /UI Root/Titlescreen/Menu/Play", "wait 1",
-        "click /UI Root/Titlescreen/LevelSelect/Levels/element00", "wait 3" };
+    public static readonly string[] toGarage = { toTitle, "click " + menu + "Play", "wait 1", "click " + levels + "Levels/element00", "wait 3" };
 
     // From the garage to the first level's HUD.
-    public static readonly string[] toGame = with(toGarage, "click /UI Root/Garage/Menu/Play", "wait 3");
+    public static readonly string[] toGame = with(toGarage, "click " + garage + "Play", "wait 3");
+
+    // From the HUD to the settings.
+    public static readonly string[] pauseToSettings = { "click " + hud + "Pause", "wait 1", "click " + game + "Pause/Settings", "wait 1" };
+
+    // From the HUD through the settings, clicking these toggles, and back to the level.
+    public static string[] toSettings(params string[] toggles)
+    {
+        return with(pauseToSettings, toggles.Select(t => "click " + game + "Settings/" + t).ToArray(),
+            "click " + game + "Settings/Back", "wait 1", "click " + game + "Pause/Resume", "wait 1");
+    }
 
     // The commands of strings and arrays of strings, in order.
     public static string[] with(params object[] parts)
@@ -57,6 +69,12 @@ static class Play
             process.WaitForExit();
             return output;
         }
+    }
+
+    // The printed text of each `show` (and `show PATH`) of a run, in order.
+    public static string[] of(string output)
+    {
+        return output.Split(new[] { "\n> " }, StringSplitOptions.None).Where(b => b.StartsWith("show")).ToArray();
     }
 
     // The part of the output printed after the command that starts with the given text.

@@ -1,12 +1,11 @@
-// Stand-in for Audio Toolkit's AudioController (the sound device): remembers what plays and each
-// category's volume, and prints every call as one line.
+// Stand-in for Audio Toolkit's AudioController (the sound device): remembers what plays, and prints
+// every call as one line.
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
 public class AudioController : SingletonMonoBehaviour<AudioController> {
 	readonly HashSet<string> playing = new HashSet<string>();
-	readonly Dictionary<string, float> categoryVolumes = new Dictionary<string, float>();
 	string music;
 
 	static AudioController Device(string line) {
@@ -45,9 +44,7 @@ public class AudioController : SingletonMonoBehaviour<AudioController> {
 	}
 
 	public static void SetCategoryVolume(string category, float volume) {
-		AudioController a = Device("SetCategoryVolume " + category + " " + Num(volume));
-		if (a != null)
-			a.categoryVolumes[category] = volume;
+		Device("SetCategoryVolume " + category + " " + Num(volume));
 	}
 
 	public static bool IsPlaying(string audioID) {

@@ -14,17 +14,7 @@ public class UICamera : MonoBehaviour
 
     public static MouseOrTouch currentTouch = new MouseOrTouch();
     public static GameObject hoveredObject;
-    public static OnScreenResize onScreenResize;   // run when the screen size changes
-    int mWidth, mHeight;
-
-    void Start() { mWidth = Screen.width; mHeight = Screen.height; }
-
-    void Update()
-    {
-        if (mWidth == Screen.width && mHeight == Screen.height) return;
-        mWidth = Screen.width; mHeight = Screen.height;
-        if (onScreenResize != null) onScreenResize();
-    }
+    public static OnScreenResize onScreenResize;   // run when the screen size changes, which it never does here
 
     // The active, enabled UICamera whose camera draws go's layer, for an object active in the scene.
     static Camera CameraFor(GameObject go)

@@ -21,8 +21,8 @@ public class UIPanel : UIRect
         min = -max;
     }
 
-    // Moves target so that its widgets lie inside the panel's area, or cover it when they are larger.
-    // Not immediate: a SpringPosition on the target takes it there. Returns whether it had to move.
+    // Moves target at once so that its widgets lie inside the panel's area, or cover it when they are larger.
+    // Returns whether it had to move.
     public bool ConstrainTargetToBounds(Transform target, bool immediate)
     {
         Vector3 shift = FitShift(NGUIMath.CalculateRelativeWidgetBounds(transform, target, false));
@@ -32,11 +32,7 @@ public class UIPanel : UIRect
             pos += target.parent.InverseTransformPoint(transform.TransformPoint(shift)) - target.parent.InverseTransformPoint(transform.position);
         else
             pos += transform.TransformPoint(shift) - transform.position;
-        if (immediate) { target.localPosition = pos; return true; }
-        SpringPosition sp = target.GetComponent<SpringPosition>();
-        if (sp == null) sp = target.gameObject.AddComponent<SpringPosition>();
-        sp.target = pos;
-        sp.enabled = true;
+        target.localPosition = pos;
         return true;
     }
 
@@ -66,7 +62,6 @@ public class UIRoot : MonoBehaviour
 public class UIScrollView : MonoBehaviour
 {
     public float scrollWheelFactor = 50f;   // UI units per unit of Scroll
-    public UIProgressBar verticalScrollBar;
 
     // A positive delta shows what lies above: the content moves down as a whole, kept within the panel.
     public void Scroll(float delta)
@@ -83,19 +78,8 @@ public class UIScrollView : MonoBehaviour
         }
         foreach (Transform child in transform)
             child.localPosition = child.localPosition + move;
-        UpdateScrollbars(true);
     }
 
-    // Sets the vertical scroll bar from where the content is: 0 with its top at the top of the
-    // panel, 1 with its bottom at the bottom. The bounds are always measured afresh.
-    public void UpdateScrollbars(bool recalculateBounds)
-    {
-        UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
-        if (verticalScrollBar == null || panel == null) return;
-        Vector2 min, max;
-        panel.GetArea(out min, out max);
-        Bounds b = NGUIMath.CalculateRelativeWidgetBounds(panel.transform, transform, false);
-        float extra = b.size.y - (max.y - min.y);
-        verticalScrollBar.value = extra > 0f ? Mathf.Clamp01((b.max.y - max.y) / extra) : 0f;
-    }
+    // The scroll view here has no scroll bar to update.
+    public void UpdateScrollbars(bool recalculateBounds) { }
 }

@@ -108,16 +108,8 @@ public class TweenAlpha : UITweener
     public override void SetEndToCurrentValue() { to = value; }
 }
 
-// Moves its object's local position towards target, then turns itself off.
+// Moves its object's local position towards target; nothing here adds one, so only its target is kept.
 public class SpringPosition : MonoBehaviour
 {
     public Vector3 target;
-    public float strength = 10f;
-
-    void Update()
-    {
-        Vector3 p = Vector3.Lerp(transform.localPosition, target, Mathf.Clamp01(strength * RealTime.deltaTime));
-        if ((target - p).sqrMagnitude < 0.0001f) { p = target; enabled = false; }
-        transform.localPosition = p;
-    }
 }

@@ -25,11 +25,10 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum Pivot { TopLeft }
     public delegate void OnDimensionsChanged();
 
     public Color color = Color.white;
-    public Pivot pivot = Pivot.Center;
     public OnDimensionsChanged onChange;   // run once the widget's size has changed (see UpdateAnchors)
     [SerializeField] int mWidth = 100, mHeight = 100;
     bool mChanged;
@@ -46,11 +45,10 @@ public class UIWidget : UIRect
         mWidth = w; mHeight = h; mChanged = true;
     }
 
-    // The widget's rectangle in its own space, placed by its pivot.
+    // The widget's rectangle in its own space, centred on its object (its pivot is the centre).
     public Bounds CalculateBounds()
     {
-        Vector2 po = NGUIMath.GetPivotOffset(pivot);
-        return new Bounds(new Vector3((0.5f - po.x) * mWidth, (0.5f - po.y) * mHeight, 0f), new Vector3(mWidth, mHeight, 0f));
+        return new Bounds(Vector3.zero, new Vector3(mWidth, mHeight, 0f));
     }
 
     // Brings the widget's layout up to date at once: a size change made since the last update is

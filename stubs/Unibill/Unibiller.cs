@@ -1,12 +1,12 @@
-// Stand-in for the Unibill billing service: the store answers every purchase unpaid; only a test completes one.
+// Stand-in for the Unibill billing service: the store answers every purchase unpaid; only a test's own call, made
+// before the purchase, lets one complete.
 using System;
 using System.Collections.Generic;
 using Unibill.Impl;
 
 public enum UnibillState {
 	SUCCESS,
-	SUCCESS_WITH_ERRORS,
-	CRITICAL_ERROR
+	SUCCESS_WITH_ERRORS
 }
 
 public class PurchasableItem {
@@ -32,6 +32,7 @@ public static class Unibiller {
 	public static Action<bool> onTransactionsRestored;
 
 	static readonly Dictionary<string, PurchasableItem> items = new Dictionary<string, PurchasableItem>();
+	static PurchasableItem paid;   // the price and currency of the next purchase, when a test has set it to complete
 
 	public static BillingPlatform BillingPlatform { get { return BillingPlatform.GooglePlay; } }
 
@@ -48,11 +49,19 @@ public static class Unibiller {
 		return it;
 	}
 
-	// No payment is ever made here: the purchase fails.
+	// No payment is made here: the purchase fails, unless a test has set the next one to complete.
 	public static void initiatePurchase(string id, string developerPayload) {
 		PurchasableItem it = item(id);
-		if (onPurchaseFailed != null)
-			onPurchaseFailed(it);
+		if (paid == null) {
+			if (onPurchaseFailed != null)
+				onPurchaseFailed(it);
+			return;
+		}
+		it.priceInLocalCurrency = paid.priceInLocalCurrency;
+		it.isoCurrencySymbol = paid.isoCurrencySymbol;
+		paid = null;
+		if (onPurchaseComplete != null)
+			onPurchaseComplete(it);
 	}
 
 	public static void restoreTransactions() {
@@ -60,13 +69,9 @@ public static class Unibiller {
 			onTransactionsRestored(true);
 	}
 
-	// For tests only: the store reports the item of that id paid at that price.
-	public static void CompletePurchaseForTest(string id, decimal price, string isoCurrencySymbol) {
-		PurchasableItem it = item(id);
-		it.priceInLocalCurrency = price;
-		it.isoCurrencySymbol = isoCurrencySymbol;
-		if (onPurchaseComplete != null)
-			onPurchaseComplete(it);
+	// For tests only: the next purchase completes, paid at that price.
+	public static void CompleteNextPurchaseForTest(decimal price, string isoCurrencySymbol) {
+		paid = new PurchasableItem(null) { priceInLocalCurrency = price, isoCurrencySymbol = isoCurrencySymbol };
 	}
 }
 

@@ -23,13 +23,7 @@ namespace UnityEngine
         internal static Object Instantiate(Object original)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
-            if (source == null)
-            {
-                Object plain = original.CloneObject();
-                plain.name = original.name + "(Clone)";
-                return plain;
-            }
+            GameObject source = (GameObject)original;
             var map = new Dictionary<object, object>(new RefComparer());
             GameObject root;
             Engine.suspend++;

@@ -10,14 +10,13 @@ namespace UnityEngine
     public static class Engine
     {
         class Invocation { public MonoBehaviour owner; public string method; public double time; public float repeat; }
-        class PendingDestroy { public Object obj; public double time; }
 
         static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<Component> components = new List<Component>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly List<PendingDestroy> doomed = new List<PendingDestroy>();
+        static readonly List<Object> doomed = new List<Object>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
         static string sceneToLoad;
@@ -25,8 +24,6 @@ namespace UnityEngine
         static double gameTime, fixedTime;
         static int frame;
         internal static int suspend; // > 0 while a scene is built or a copy is made: no waking yet
-
-        public static int FrameCount { get { return frame; } }
 
         // ---- registry ----
         internal static void Register(GameObject go) { roots.Add(go); }
@@ -85,9 +82,7 @@ namespace UnityEngine
             if (m == null) return null;
             try
             {
-                object r = m.Invoke(c, m.GetParameters().Length == 0 ? null : args);
-                if (r is IEnumerator && c is MonoBehaviour) ((MonoBehaviour)c).StartCoroutine((IEnumerator)r);
-                return r ?? m;
+                return m.Invoke(c, m.GetParameters().Length == 0 ? null : args) ?? m;
             }
             catch (TargetInvocationException e) { LogException(e.InnerException); }
             catch (ArgumentException e) { LogException(e); }
@@ -158,14 +153,12 @@ namespace UnityEngine
         }
 
         // ---- destroying ----
-        internal static void QueueDestroy(Object obj, float t) { doomed.Add(new PendingDestroy { obj = obj, time = gameTime + t }); }
+        internal static void QueueDestroy(Object obj) { doomed.Add(obj); }
 
         internal static void DestroyNow(Object obj)
         {
             if (obj.destroyed) return;
             var go = obj as GameObject;
-            var comp = obj as Component;
-            if (comp is Transform) { DestroyNow(comp.gameObject); return; }
             if (go != null)
             {
                 if (go.activeInHierarchy) SleepTree(go);
@@ -182,13 +175,6 @@ namespace UnityEngine
                     roots.Remove(g);
                     foreach (Component c in g.components) Forget(c);
                 }
-            }
-            else if (comp != null)
-            {
-                if (comp.enabledCalled) { comp.enabledCalled = false; Call(comp, "OnDisable"); }
-                if (comp.awoken && !comp.destroyed) Call(comp, "OnDestroy");
-                comp.gameObject.components.Remove(comp);
-                Forget(comp);
             }
             else obj.destroyed = true;
         }
@@ -210,7 +196,6 @@ namespace UnityEngine
         {
             if (routine == null) return null;
             var r = new Coroutine { owner = owner, root = routine };
-            r.stack.Push(routine);
             if (!owner.gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -225,34 +210,16 @@ namespace UnityEngine
         {
             foreach (Coroutine r in routines) if (r.owner == (object)owner && which(r)) r.done = true;
         }
-        static bool IsDone(object wait)
-        {
-            return wait is Coroutine ? ((Coroutine)wait).done : ((AsyncOperation)wait).isDone;
-        }
         static void Advance(Coroutine r)
         {
             r.lastFrame = frame;
-            while (!r.done)
-            {
-                if (r.waitFor != null) { if (!IsDone(r.waitFor)) return; r.waitFor = null; }
-                if (Time.time < r.waitUntil - 1e-4f) return;
-                IEnumerator top = r.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e) { LogException(e); r.done = true; return; }
-                if (r.done) return;
-                if (!more)
-                {
-                    r.stack.Pop();
-                    if (r.stack.Count == 0) r.done = true;
-                    continue;
-                }
-                object y = top.Current;
-                if (y is WaitForSeconds) { r.waitUntil = Time.time + ((WaitForSeconds)y).seconds; return; }
-                if (y is IEnumerator) r.stack.Push((IEnumerator)y);
-                else if (y is Coroutine || y is AsyncOperation) r.waitFor = y;
-                else return; // null and anything else: the next frame
-            }
+            if (Time.time < r.waitUntil - 1e-4f) return;
+            bool more;
+            try { more = r.root.MoveNext(); }
+            catch (Exception e) { LogException(e); r.done = true; return; }
+            if (!more) r.done = true;
+            else if (r.root.Current is WaitForSeconds) r.waitUntil = Time.time + ((WaitForSeconds)r.root.Current).seconds;
+            // null and anything else: the next frame
         }
 
         internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
@@ -269,7 +236,7 @@ namespace UnityEngine
         public static void Step()
         {
             frame++;
-            float dt = Time.scale / 60f;
+            float dt = 1f / 60f;
             gameTime += dt;
             Time.time = (float)gameTime;
             Time.unscaledDelta = 1f / 60f;
@@ -282,7 +249,7 @@ namespace UnityEngine
             }
 
             Time.deltaTime = Time.fixedDeltaTime;
-            while (Time.fixedDeltaTime > 0f && fixedTime + Time.fixedDeltaTime <= gameTime + 1e-6)
+            while (fixedTime + Time.fixedDeltaTime <= gameTime + 1e-6)
             {
                 fixedTime += Time.fixedDeltaTime;
                 Time.time = (float)fixedTime;
@@ -304,15 +271,14 @@ namespace UnityEngine
             foreach (Invocation i in invokes.ToArray())
             {
                 if (i.time > gameTime + 1e-6 || !invokes.Contains(i)) continue;
-                if (i.repeat > 0f) i.time += i.repeat; else invokes.Remove(i);
+                i.time += i.repeat;
                 if (!i.owner.destroyed) CallMethod(i.owner, i.method, new object[0]);
             }
 
             foreach (Component c in AllComponents()) if (c.started && c.enabledCalled && !c.destroyed) Call(c, "OnGUI");
             GUI.clicked = null;
 
-            foreach (PendingDestroy d in doomed.ToArray())
-                if (d.time <= gameTime + 1e-6) { doomed.Remove(d); DestroyNow(d.obj); }
+            foreach (Object d in doomed.ToArray()) { doomed.Remove(d); DestroyNow(d); }
 
             if (sceneToLoad != null)
             {

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's MonoBehaviour (script components with coroutines and delayed calls), ScriptableObject,
-// and what a coroutine can wait for (WaitForSeconds, another Coroutine, a scene load's AsyncOperation).
+// what a coroutine can wait for (a frame or WaitForSeconds) and a scene load's AsyncOperation.
 using System.Collections;
 
 namespace UnityEngine
@@ -10,7 +10,6 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, r => r.root == routine); }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, r => true); }
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 
@@ -34,9 +33,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
-        internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
         internal float waitUntil;
-        internal object waitFor;     // a Coroutine or AsyncOperation it waits on
         internal int lastFrame;
         internal bool done;
     }

@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
     // DontSave: a scene load leaves the object in place.
-    public enum HideFlags { None = 0, DontSave = 4, HideAndDontSave = 13 }
+    public enum HideFlags { DontSave = 4, HideAndDontSave = 13 }
 
     public class Object
     {
@@ -26,11 +26,9 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
         public override int GetHashCode() { return id; }
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        // Destroy waits for the end of the frame (or t seconds more).
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.QueueDestroy(obj, t); }
+        // Destroy waits for the end of the frame.
+        public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.QueueDestroy(obj); }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
@@ -48,14 +46,5 @@ namespace UnityEngine
         }
 
         public static Object Instantiate(Object original) { return Cloner.Instantiate(original); }
-
-        // Copy for plain engine objects (materials, meshes...): a shallow copy with its own identity.
-        internal virtual Object CloneObject()
-        {
-            Object copy = (Object)MemberwiseClone();
-            copy.id = ++nextId;
-            copy.destroyed = false;
-            return copy;
-        }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
     }
 
@@ -18,24 +17,19 @@ namespace UnityEngine
     public struct ContactPoint
     {
         internal Collider self, other;
-        internal Vector3 at;
         public Collider thisCollider { get { return self; } }
         public Collider otherCollider { get { return other; } }
-        public Vector3 point { get { return at; } }
     }
 
-    // What OnCollisionEnter receives: the other object and the contact.
+    // What OnCollisionEnter receives: the speed and the contact with the other collider.
     public class Collision
     {
-        public Collision(Collider thisCollider, Collider otherCollider, Vector3 relativeVelocity, Vector3 point)
+        public Collision(Collider thisCollider, Collider otherCollider, Vector3 relativeVelocity)
         {
-            collider = otherCollider;
             this.relativeVelocity = relativeVelocity;
-            contacts = new[] { new ContactPoint { self = thisCollider, other = otherCollider, at = point } };
+            contacts = new[] { new ContactPoint { self = thisCollider, other = otherCollider } };
         }
         public Vector3 relativeVelocity { get; private set; }
         public ContactPoint[] contacts { get; private set; }
-        public Collider collider { get; private set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 }

@@ -7,8 +7,6 @@ namespace UnityEngine
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
         public float xMax { get { return x + width; } }
         public float yMax { get { return y + height; } }
-        public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
-        public bool Contains(Vector2 p) { return p.x >= x && p.x < xMax && p.y >= y && p.y < yMax; }
         public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
     }
 
@@ -17,8 +15,8 @@ namespace UnityEngine
         Vector3 c, ext;
         public Bounds(Vector3 center, Vector3 size) { c = center; ext = size * 0.5f; }
         public Vector3 center { get { return c; } set { c = value; } }
-        public Vector3 size { get { return ext * 2f; } set { ext = value * 0.5f; } }
-        public Vector3 extents { get { return ext; } set { ext = value; } }
+        public Vector3 size { get { return ext * 2f; } }
+        public Vector3 extents { get { return ext; } }
         public Vector3 min { get { return c - ext; } set { SetMinMax(value, max); } }
         public Vector3 max { get { return c + ext; } set { SetMinMax(min, value); } }
         public void SetMinMax(Vector3 lo, Vector3 hi) { ext = (hi - lo) * 0.5f; c = lo + ext; }
@@ -27,6 +25,5 @@ namespace UnityEngine
             SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
         }
         public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-        public override string ToString() { return "Center: " + c + ", Extents: " + ext; }
     }
 }

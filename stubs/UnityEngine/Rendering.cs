@@ -27,7 +27,6 @@ namespace UnityEngine
             colors = new Dictionary<string, Color>(source.colors);
             offsets = new Dictionary<string, Vector2>(source.offsets);
         }
-        internal override Object CloneObject() { return new Material(this); }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public bool HasProperty(string propertyName) { return colors.ContainsKey(propertyName) || offsets.ContainsKey(propertyName); }
@@ -40,7 +39,6 @@ namespace UnityEngine
     // material/materials give this renderer its own copies, made on the first read.
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material[] mats = new Material[0];
         [NonSerialized] List<Material> own = new List<Material>();
 
@@ -52,7 +50,6 @@ namespace UnityEngine
         public Material[] materials
         {
             get { for (int i = 0; i < mats.Length; i++) Own(i); return (Material[])mats.Clone(); }
-            set { mats = (Material[])value.Clone(); }
         }
         public Material[] sharedMaterials { get { return (Material[])mats.Clone(); } }
         Material Own(int i)

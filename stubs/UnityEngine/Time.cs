@@ -3,16 +3,11 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float scale = 1f;
         internal static float unscaledDelta;
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get { return unscaledDelta; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale
-        {
-            get { return scale; }
-            set { scale = value < 0f ? 0f : value; }
-        }
+        public static float fixedDeltaTime { get { return 0.02f; } }
+        public static float timeScale { get { return 1f; } }   // the game never changes it
     }
 }
