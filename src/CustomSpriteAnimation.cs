@@ -79,9 +79,9 @@ public class CustomSpriteAnimation : @MonoBehaviour {
                 mDelta = rate > 0f ? mDelta - rate : 0f;
                 mIndex += direction;
 
-                // Either end counts: stepping past the last frame going forward, or reaching frame
-                // 0 going back.
-                if (mIndex >= mSpriteNames.Count || mIndex <= 0) {
+                // Either end counts: stepping past the last frame going forward, or going back
+                // reaching frame 0, or stepping past it when looping so frame 0 is shown.
+                if (mIndex >= mSpriteNames.Count || mIndex < 0 || mIndex == 0 && !loop) {
                     if (loop) {
                         // Forward wraps to the first frame, reverse to the last.
                         mIndex = mIndex > 0? 0: mSpriteNames.Count - 1;

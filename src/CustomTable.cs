@@ -99,15 +99,16 @@ public class CustomTable : UITable
                 }
                 if (transform.localScale.y != 0)
                 {
-                    // The divisor is rows minus 2 because rows holds one extra row; with 2 full
-                    // rows the spare height goes into a single gap.
-                    padding.y = (totalBounds.size.y - rowHeights[0] * transform.localScale.y) / (rows - 2f) / transform.localScale.y;
+                    // The divisor is the gaps between the rows that hold children: rows minus 2
+                    // when rows holds one extra row, that is when the children fill their last
+                    // row; with 2 full rows the spare height goes into a single gap.
+                    padding.y = (totalBounds.size.y - rowHeights[0] * transform.localScale.y) / (rows - (columns > 0 && children.Count % columns != 0 ? 1f : 2f)) / transform.localScale.y;
                 }
             }
             else
             {
                 padding.x = (totalBounds.size.x - rowWidths[0]) / (maxPerLine - 1);
-                padding.y = (totalBounds.size.y - rowHeights[0]) / (rows - 2);
+                padding.y = (totalBounds.size.y - rowHeights[0]) / (rows - (columns > 0 && children.Count % columns != 0 ? 1 : 2));
             }
         }
 

@@ -17,6 +17,7 @@ public class CustomUnitySingleton<T> : MonoBehaviour where T : Component {
     public virtual void Awake() {
         if (_instance == null) {
             _instance = this as T;
+            hasInstance = true;
             CustomAwake();
         }
     }
@@ -24,7 +25,10 @@ public class CustomUnitySingleton<T> : MonoBehaviour where T : Component {
 	protected virtual void CustomAwake() {}
 
 	void OnDestroy () {
-		_instance = null;
-		hasInstance = false;
+		// Only the copy that holds the instance releases it.
+		if (_instance == this) {
+			_instance = null;
+			hasInstance = false;
+		}
 	}
 }

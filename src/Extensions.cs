@@ -238,11 +238,10 @@ public static class Extensions
         gObject.SetActive(true);
 
         UITweener[] tween = gObject.GetComponents<UITweener>();
+        int indexTween = props.getProp<int>("indexTween", -1);
 
         if (tween != null && tween.Length > 0)
         {
-            int indexTween = props.getProp<int>("indexTween", -1);
-
             foreach (UITweener t in tween)
             {
                 if (indexTween == -1 || t.tweenGroup == indexTween)
@@ -258,15 +257,15 @@ public static class Extensions
         }
         else
         {
-            // In this branch endCallback is read as an Action, while mPlay reads it as
-            // EventDelegate.Callback.
-            Action endCallback = props.getProp<Action>("endCallback", null);
+            // endCallback is read as an EventDelegate.Callback, as mPlay reads it.
+            EventDelegate.Callback endCallback = props.getProp<EventDelegate.Callback>("endCallback", null);
             if (endCallback != null)
                 endCallback();
         }
 
-        // The first tweener is played again with the same props after the loop.
-        if (gObject.GetComponent<UITweener>() != null)
+        // The first tweener is played again with the same props after the loop, when it is in the
+        // chosen group.
+        if (gObject.GetComponent<UITweener>() != null && (indexTween == -1 || gObject.GetComponent<UITweener>().tweenGroup == indexTween))
             mPlay(gObject.GetComponent<UITweener>(), props);
     }
 

@@ -38,9 +38,8 @@ public class GameController : CustomUnitySingleton<GameController>
             GetAxisH = Mathf.Clamp(curAc.x * sensH, -1.0f, 1.0f);
 
 
-            // Tilt inside the dead zone gives 0, and the rest is rescaled. On the positive side
-            // 0.56 maps to (0.56-0.12)/0.88 = 0.5; on the negative side the divisor is 1.12, so
-            // full left tilt reaches only about -0.79.
+            // Tilt inside the dead zone gives 0, and the rest is rescaled to the same range on
+            // both sides: 0.56 maps to (0.56-0.12)/0.88 = 0.5, and full tilt to 1 or -1.
             if (Mathf.Abs(GetAxisH) < deadZone)
             {
                 steerInputAccelerometer = 0.0f;
@@ -53,7 +52,7 @@ public class GameController : CustomUnitySingleton<GameController>
                 }
                 else
                 {
-                    steerInputAccelerometer = (GetAxisH + deadZone) / (1.0f + deadZone);
+                    steerInputAccelerometer = (GetAxisH + deadZone) / (1.0f - deadZone);
                 }
             }
         }

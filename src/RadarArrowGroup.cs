@@ -77,7 +77,7 @@ public class RadarArrowGroup : MonoBehaviour
 			result.y = Mathf.Clamp(nguiPositionY, -yCenter, yCenter) * pixelSizeAdjustment;
 			
 			//Get rotation to point to our out of scene element
-			float angleZ = CalculateAngle(result.x, result.y, nguiPositionX, nguiPositionY);
+			float angleZ = CalculateAngle(result.x, result.y, nguiPositionX * pixelSizeAdjustment, nguiPositionY * pixelSizeAdjustment);
 			targetRotation.eulerAngles = new Vector3(0,0, angleZ);
 			targetPosition = new Vector3(result.x, result.y,0);
 		}
@@ -112,6 +112,9 @@ public class RadarArrowGroup : MonoBehaviour
     {
         float diffrence_x = x2 - x1;
         float diffrence_y = y2 - y1;
+        // Equal points give no direction; the arrow then points as when hovering.
+        if (diffrence_x == 0 && diffrence_y == 0)
+            return hoverAngle;
         float angle_calculated = Mathf.Atan(diffrence_y / diffrence_x);
         float value = angle_calculated * (180 / Mathf.PI);
 

@@ -47,8 +47,11 @@ public class ScaleStretch : MonoBehaviour
 
 	void ScreenSizeChanged()
 	{
-		if(mStarted && runOnlyOnce)
+		if(mStarted && runOnlyOnce) {
+			// Update runs only while enabled, and a run-once stretch disables itself after it.
+			enabled = true;
 			Update();
+		}
 	}
 
 	void Start()

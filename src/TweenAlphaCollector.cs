@@ -38,9 +38,9 @@ public class TweenAlphaCollector : UITweener
 		value = Mathf.Lerp(from, to, factor);
 	}
 
-	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
+	public static TweenAlphaCollector Begin(GameObject go, float duration, float alpha)
 	{
-		TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
+		TweenAlphaCollector comp = UITweener.Begin<TweenAlphaCollector>(go, duration);
 		comp.from = comp.value;
 		comp.to = alpha;
 

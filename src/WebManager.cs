@@ -87,6 +87,8 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
     {
         // utm_content becomes this word, "|" and gameZone, e.g. "cobrand|thumb1".
         string text = (this.cobrand == WebManager.Cobrands.simple) ? "simple" : "cobrand";
+        // utm_source is the host of the web player's page without "www", and empty elsewhere.
+        string source = Application.isWebPlayer ? new System.Uri(Application.absoluteURL).Host.Replace("www", "") : string.Empty;
         // gameZone "thumb1" or "thumb2" picks that thumbnail URL; any other value uses
         // moreGamesUrl and is still sent in utm_content.
         if (gameZone == "thumb1")
@@ -96,7 +98,9 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 				this.thumb1Url,
 				"?utm_campaign=",
 				this.gameName,
-				"&utm_source=' + window.location.hostname.replace('www','') + '&utm_medium=game_referral&utm_content=",
+				"&utm_source=",
+				source,
+				"&utm_medium=game_referral&utm_content=",
 				text,
 				"|",
 				gameZone
@@ -109,7 +113,9 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 				this.thumb2Url,
 				"?utm_campaign=",
 				this.gameName,
-				"&utm_source=' + window.location.hostname.replace('www','') + '&utm_medium=game_referral&utm_content=",
+				"&utm_source=",
+				source,
+				"&utm_medium=game_referral&utm_content=",
 				text,
 				"|",
 				gameZone
@@ -122,7 +128,9 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 				this.moreGamesUrl,
 				"?utm_campaign=",
 				this.gameName,
-				"&utm_source=' + window.location.hostname.replace('www','') + '&utm_medium=game_referral&utm_content=",
+				"&utm_source=",
+				source,
+				"&utm_medium=game_referral&utm_content=",
 				text,
 				"|",
 				gameZone

@@ -51,7 +51,7 @@ public class ServiceJobTests
     {
         string output = Play.runWith("--platform web WebPreloader", Play.newPrefs(), null, with("click /UI Root/Thumbs/Thumb1", "wait 8", "show",
             "click " + menu + "Cobrand", "click " + menu + "MoreGames", toGarage.Skip(1).ToArray(), "click " + garage + "Play", "wait 3", "show"));
-        string tags = "\\?utm_campaign=car_parking&utm_source=.*window\\.location\\.hostname.*&utm_medium=game_referral&utm_content=cobrand\\|";
+        string tags = "\\?utm_campaign=car_parking&utm_source=localhost&utm_medium=game_referral&utm_content=cobrand\\|";
         Assert.Matches("ExternalEval: window.location='http://games.example/thumb1" + tags + "thumb1';", output);
         string title = Play.after(output, "wait 8");
         Assert.Contains("sprite " + menu + "MoreGames: more_games", title);
@@ -99,12 +99,15 @@ public class PlayAidJobTests
     public void theMinimapRadarArrowAndFrameCounterFollowTheCarAndTheNextSpot()
     {
         string output = Play.inGame("hover " + hud + "Pause", "wait 0.1", "show " + hud + "Radar/Arrow", "move " + car + " 20 0 0 90", "wait 2", "show " + hud + "Minimap/Map",
-            "show " + hud + "Minimap/CheckIcon", "show " + hud + "Radar/Arrow", "click " + hud + "Start", "move " + car + " 0 0 30", "wait 0.5", "show");
+            "show " + hud + "Minimap/CheckIcon", "show " + hud + "Radar/Arrow", "click " + hud + "Start", "move " + car + " 0 0 30", "wait 0.5", "show",
+            "move " + car + " 39 -20 63", "wait 3", "show " + hud + "Radar/Arrow");
         Assert.Contains("Arrow active=True position=(0.0, -109.1, 0.0) rotation=(0.0, 0.0, 270.0)", output);
         Assert.Contains("Map active=True position=(0.0, 20.0, 0.0) rotation=(0.0, 0.0, 90.0)", output);
         Assert.Contains("CheckIcon active=True position=(30.0, 20.0, 0.0)", output);
         Assert.Matches(@"Arrow active=True position=\(-60\d\.\d, -30\d\.\d, 0\.0\)", output);
-        string screen = Play.after(output, "show");
+        // A spot behind and above the camera whose mirrored point is on screen: the arrow points as when hovering.
+        Assert.Matches(@"Arrow active=True position=\(-351\.8, -214\.9, 0\.0\) rotation=\(0\.0, 0\.0, 269\.\d\)", output);
+        string screen = Play.after(output, "show\n");
         Assert.Contains("label " + hud + "Fps: 60.00 FPS", screen);
         Assert.Contains("sprite " + hud + "Minimap/ParkIcon: icon_park", screen);
         Assert.DoesNotContain("CheckIcon", screen);

@@ -157,10 +157,10 @@ public class RuleTests
         Input.acceleration = new Vector3(0.05f, 0, 0);
         Engine.Run(1);
         Assert.Equal(0f, controller.steer);
-        // Full left tilt reaches only (-1 + 0.12) / 1.12 of the way.
+        // Full left tilt steers fully left, as full right tilt steers fully right.
         Input.acceleration = new Vector3(-0.5f, 0, 0);
         Engine.Run(1);
-        Assert.Equal(-0.88f / 1.12f * 0.6f, controller.steer, 4);
+        Assert.Equal(-0.6f, controller.steer, 4);
         Input.acceleration = new Vector3(0.5f, 0, 0);
         Input.SetAxis("Horizontal", 1);
         Engine.Run(1);

@@ -11,6 +11,8 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return platform == "mobile"; } }
         public static bool isWebPlayer { get { return platform == "web"; } }
+        // The web player's page, served from this machine; empty on the other platforms.
+        public static string absoluteURL { get { return isWebPlayer ? "http://localhost/" : string.Empty; } }
 
         // "mobile", "web" or "desktop".
         public static void SetPlatform(string name) { platform = name; }
