@@ -86,6 +86,10 @@ public class CustomTable : UITable
 
         if (uiWidget != null && updateAfterWidget)
         {
+            // The gaps between the rows that hold children: rows minus 2 when rows holds one extra
+            // row, that is when the children fill their last row; with 2 full rows the spare
+            // height goes into a single gap.
+            float rowGaps = rows - (columns > 0 && children.Count % columns != 0 ? 1f : 2f);
             if (keepPaddingFromScale)
             {
                 // The scale checks keep the division by the table's own scale from dividing by
@@ -99,16 +103,13 @@ public class CustomTable : UITable
                 }
                 if (transform.localScale.y != 0)
                 {
-                    // The divisor is the gaps between the rows that hold children: rows minus 2
-                    // when rows holds one extra row, that is when the children fill their last
-                    // row; with 2 full rows the spare height goes into a single gap.
-                    padding.y = (totalBounds.size.y - rowHeights[0] * transform.localScale.y) / (rows - (columns > 0 && children.Count % columns != 0 ? 1f : 2f)) / transform.localScale.y;
+                    padding.y = (totalBounds.size.y - rowHeights[0] * transform.localScale.y) / rowGaps / transform.localScale.y;
                 }
             }
             else
             {
                 padding.x = (totalBounds.size.x - rowWidths[0]) / (maxPerLine - 1);
-                padding.y = (totalBounds.size.y - rowHeights[0]) / (rows - (columns > 0 && children.Count % columns != 0 ? 1 : 2));
+                padding.y = (totalBounds.size.y - rowHeights[0]) / rowGaps;
             }
         }
 
