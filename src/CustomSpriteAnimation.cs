@@ -6,7 +6,7 @@ using UnityEngine;
 /// super, sprite animation from ngui
 /// </summary>
 [RequireComponent(typeof(UISprite))]
-public class CustomSpriteAnimation : @MonoBehaviour {
+public class CustomSpriteAnimation : MonoBehaviour {
     public GameObject mGameObject;
     /// <summary>
     /// Message name sent to mGameObject each time an end is reached; both must be set.

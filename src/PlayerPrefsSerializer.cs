@@ -36,9 +36,8 @@ public class PlayerPrefsSerializer : CustomSimpleSingleton<PlayerPrefsSerializer
 
     public void savePersistentObject() {
         // The whole object is stored as one JSON string under a single key.
-        string ddd = JsonConvert.SerializeObject(_persistentObject);
         #pragma warning disable
-        ObscuredPrefs.SetString(DataManager.PERSISTENT_DATA_TAG, ddd);
+        ObscuredPrefs.SetString(DataManager.PERSISTENT_DATA_TAG, JsonConvert.SerializeObject(_persistentObject));
         #pragma warning restore
     }
     

@@ -5,7 +5,6 @@ public class StoreManager : CustomUnitySingletonPersistent<StoreManager>
 {
     private readonly StoreUtil storeUtil = new StoreUtil();
     internal string DiamondsPacksName;
-    static Action<PurchasableItem> wt;
     protected override void CustomAwake()
     {
         base.CustomAwake();
