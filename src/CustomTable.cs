@@ -44,7 +44,7 @@ public class CustomTable : UITable
         int rowsCount = 0;
 
         float[] rowWidths = new float[rows];
-        float[] rowHeights = new float[maxPerLine];
+        float[] columnHeights = new float[maxPerLine];
         for (int i = 0, imax = children.Count; i < imax; ++i)
         {
             Transform t = children[i];
@@ -62,7 +62,7 @@ public class CustomTable : UITable
             columnBounds[cols].Encapsulate(bounds);
             rowBounds[rowsCount].Encapsulate(bounds);
             rowWidths[rowsCount] += bounds.size.x;
-            rowHeights[cols] += bounds.size.y;
+            columnHeights[cols] += bounds.size.y;
     
 
             if (++cols >= columns && columns > 0)
@@ -103,13 +103,13 @@ public class CustomTable : UITable
                 }
                 if (transform.localScale.y != 0)
                 {
-                    padding.y = (totalBounds.size.y - rowHeights[0] * transform.localScale.y) / rowGaps / transform.localScale.y;
+                    padding.y = (totalBounds.size.y - columnHeights[0] * transform.localScale.y) / rowGaps / transform.localScale.y;
                 }
             }
             else
             {
                 padding.x = (totalBounds.size.x - rowWidths[0]) / (maxPerLine - 1);
-                padding.y = (totalBounds.size.y - rowHeights[0]) / rowGaps;
+                padding.y = (totalBounds.size.y - columnHeights[0]) / rowGaps;
             }
         }
 

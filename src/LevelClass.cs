@@ -118,9 +118,9 @@ public class LevelClass : MonoBehaviour
     /// </summary>
     public void goNextSpot()
     {
-        GameObject gg = currentSpot.gameObject;
-        gg.playTween(false, (a) =>
-        { gg.SetActive(false); });
+        GameObject previousSpot = currentSpot.gameObject;
+        previousSpot.playTween(false, (a) =>
+        { previousSpot.SetActive(false); });
         currentSpotIndex++;
         currentSpot.setFocus(true);
     }

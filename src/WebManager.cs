@@ -86,7 +86,7 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
     public void moreGamesClick(string gameZone)
     {
         // utm_content becomes this word, "|" and gameZone, e.g. "cobrand|thumb1".
-        string text = (this.cobrand == WebManager.Cobrands.simple) ? "simple" : "cobrand";
+        string contentPrefix = (this.cobrand == WebManager.Cobrands.simple) ? "simple" : "cobrand";
         // utm_source is the host of the web player's page without "www", and empty elsewhere.
         string source = Application.isWebPlayer ? new System.Uri(Application.absoluteURL).Host.Replace("www", "") : string.Empty;
         // gameZone "thumb1" or "thumb2" picks that thumbnail URL; any other value uses
@@ -101,7 +101,7 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 				"&utm_source=",
 				source,
 				"&utm_medium=game_referral&utm_content=",
-				text,
+				contentPrefix,
 				"|",
 				gameZone
 			}));
@@ -116,7 +116,7 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 				"&utm_source=",
 				source,
 				"&utm_medium=game_referral&utm_content=",
-				text,
+				contentPrefix,
 				"|",
 				gameZone
 			}));
@@ -131,7 +131,7 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 				"&utm_source=",
 				source,
 				"&utm_medium=game_referral&utm_content=",
-				text,
+				contentPrefix,
 				"|",
 				gameZone
 			}));
