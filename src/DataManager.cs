@@ -111,12 +111,12 @@ public class DataManager : CustomUnitySingletonPersistent<DataManager> {
     public bool isPackActive(int pack) {
         // A pack opens once the last level of the previous pack is unlocked; pack 1 checks index
         // 11.
-        return pack == 0 || persistentObject.unlockLevels[(pack * 12) - 1];
+        return pack == 0 || persistentObject.unlockLevels[(pack * levelsPerPack) - 1];
     }
 
     public bool isLevelActive(int pack, int level) {
         // Pack 0, level 0 is always open, whatever the saved flags say.
-        return (pack == 0 && level == 0) || persistentObject.unlockLevels[(pack * 12) + level];
+        return (pack == 0 && level == 0) || persistentObject.unlockLevels[(pack * levelsPerPack) + level];
     }
 
     /// <summary>

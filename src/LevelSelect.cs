@@ -41,7 +41,7 @@ public class LevelSelect : MonoBehaviour {
 		// With a limit of 1 only pack 0 exists, so going next always wraps back to 0 without an
 		// animation.
 		currentPack++;
-		if(currentPack >= 1) {
+		if(currentPack >= DataManager.maxPacks) {
 			currentPack = 0;
 		}else {
 			levelsUpdate();	
